@@ -1,0 +1,20 @@
+using System;
+
+namespace kCura.Relativity.Client
+{
+	/// <summary>
+	/// A utility object for generating calls to the process cancel event.
+	/// </summary>
+	/// <seealso cref="EventArgs"/>
+	public class ProcessCancelEventArgs : ProcessEventArgs
+	{
+		/// <summary>
+		/// A utility method for calling the protected constructor of the base class.
+		/// </summary>
+		/// <param name="processInformation">The process information object.</param>
+		internal ProcessCancelEventArgs(ProcessInformation processInformation)
+			: base(processInformation)
+		{		
+		}		
+	}
+}

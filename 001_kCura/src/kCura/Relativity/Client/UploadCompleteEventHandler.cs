@@ -1,0 +1,10 @@
+using System;
+
+namespace kCura.Relativity.Client
+{
+	/// <summary>
+	/// Represents the method that is called during an async post to the Web Service in order to upload a file to Relativity.
+	/// </summary>
+	/// <param name="eventArgs">The instance of EventArgs that is used to return the progress of the file upload to the calling web client.</param>
+	public delegate void UploadCompleteEventHandler(UploadCompleteEventArgs eventArgs);
+}

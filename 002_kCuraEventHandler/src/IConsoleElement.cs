@@ -1,0 +1,7 @@
+namespace kCura.EventHandler
+{
+	public interface IConsoleElement : IConsoleItem
+	{
+		string ToHTML();
+	}
+}

@@ -1,0 +1,7 @@
+namespace kCura.EventHandler
+{
+	public interface IExecutable
+	{
+		Response Execute();
+	}
+}

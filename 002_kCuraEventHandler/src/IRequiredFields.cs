@@ -1,0 +1,7 @@
+namespace kCura.EventHandler
+{
+	public interface IRequiredFields
+	{
+		FieldCollection RequiredFields { get; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace kCura.EventHandler.PostExecuteAction
+{
+	[System.Serializable()]
+	public class Base
+	{
+	}
+}

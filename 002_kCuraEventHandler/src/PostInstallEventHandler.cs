@@ -1,0 +1,9 @@
+namespace kCura.EventHandler
+{
+	[System.Serializable]
+	abstract public class PostInstallEventHandler : InstallEventHandlerBase
+	{
+		#region Constructors
+		#endregion
+	}
+}

@@ -1,0 +1,12 @@
+namespace kCura.EventHandler
+{
+	using System;
+
+	[Serializable]
+	abstract public class PreInstallEventHandler : InstallEventHandlerBase
+	{
+
+		#region Constructors
+		#endregion
+	}
+}

@@ -1,0 +1,18 @@
+namespace kCura.EventHandler
+{
+	[System.Serializable]
+	abstract public class PreLoadEventHandler : kCura.EventHandler.EventHandlerBase, IRequiredFields, IExecutable
+	{
+
+		#region Class Members	
+		private DatabaseConnection _databaseConnection;
+		private DatabaseConnection _masterDatabaseConnection;
+		#endregion
+
+		public abstract Response Execute();
+		abstract public FieldCollection RequiredFields { get; }
+		#region Constructors
+
+		#endregion
+	}
+}
