@@ -10,7 +10,7 @@ namespace Relativity.CustomPages
 		{
 			if (workspaceID == -1)
 			{
-				return new Relativity.API.DBContext(new Context());
+				return new DBContext(new Context());
 			}
 			else
 			{
@@ -20,7 +20,7 @@ namespace Relativity.CustomPages
 				string database = string.Format("EDDS{0}", appID);
 				var connectionString = string.Format(kCura.Data.RowDataGateway.Config.ConnectionFormatString, dbloc, database);
 
-				return new Relativity.API.DBContext(new kCura.Data.RowDataGateway.Context(connectionString));
+				return new DBContext(new kCura.Data.RowDataGateway.Context(connectionString));
 			} // end if-else
 
 		} // end function GetDBContext

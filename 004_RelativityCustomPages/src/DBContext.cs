@@ -7,7 +7,7 @@ using BaseContext = kCura.Data.RowDataGateway.BaseContext;
 
 namespace Relativity.CustomPages
 {
-	public class DBContext : IDBContext
+	public class DBContext : IDBContext, Relativity.API.IDBContext
 	{
 
 		#region Constructors
@@ -37,6 +37,11 @@ namespace Relativity.CustomPages
 		} // end function ExecuteSqlStatementAsScalar<T>
 
 		public T ExecuteSqlStatementAsScalar<T>(string sqlStatement, IEnumerable<SqlParameter> parameters)
+		{
+			return _context.ExecuteSqlStatementAsScalar<T>(sqlStatement, parameters);
+		} // end function ExecuteSqlStatementAsScalar<T>
+
+		public T ExecuteSqlStatementAsScalar<T>(string sqlStatement, params SqlParameter[] parameters)
 		{
 			return _context.ExecuteSqlStatementAsScalar<T>(sqlStatement, parameters);
 		} // end function ExecuteSqlStatementAsScalar<T>

@@ -11,5 +11,12 @@ namespace Relativity.CustomPages
             System.Collections.IDictionary config = kCura.Config.Manager.GetConfig("Relativity.Core");
             return new Uri(config["RelativityServicesPath"].ToString());
         } // end function GetServicesURL
+
+        public T CreateProxy<T>(ExecutionIdentity identity)
+        {
+            // The web application's own identity signs in to the services
+            object proxy = new kCura.Relativity.Client.RSAPIClient(GetServicesURL(), new kCura.Relativity.Client.IntegratedAuthCredentials());
+            return (T)proxy;
+        } // end function CreateProxy
     }
 }

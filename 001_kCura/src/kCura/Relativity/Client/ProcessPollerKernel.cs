@@ -136,9 +136,9 @@ namespace kCura.Relativity.Client
 
 		private ProcessInformation WaitUntilProcessIsRunning(ProcessInformation processInformation)
 		{
-			while (processInformation.State == ProcessStateValue.Ready)
+			while (processInformation.State == ProcessStateValue.Idle)
 			{
-				// Time spent waiting in Ready counts toward the total, so a slow start lengthens
+				// Time spent waiting in Idle counts toward the total, so a slow start lengthens
 				// the first adaptive interval.
 				_accumulatedTimeTaken += ProcessPollerKernel.MinPollingInterval;
 				Thread.Sleep(TimeSpan.FromMilliseconds(ProcessPollerKernel.MinPollingInterval));

@@ -50,15 +50,15 @@ namespace kCura.Relativity.Client
 		/// </summary>
 		public CommunicationState State => CommunicationState.Opened;
 
-		public event EventHandler Closed;
+		public event System.EventHandler Closed;
 
-		public event EventHandler Closing;
+		public event System.EventHandler Closing;
 
-		public event EventHandler Faulted;
+		public event System.EventHandler Faulted;
 
-		public event EventHandler Opened;
+		public event System.EventHandler Opened;
 
-		public event EventHandler Opening;
+		public event System.EventHandler Opening;
 
 		internal void ClosedEventHandler(object sender, EventArgs e)
 		{

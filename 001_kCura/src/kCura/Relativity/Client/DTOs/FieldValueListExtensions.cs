@@ -1,4 +1,4 @@
-namespace kCura.Relativity.Client.DTOs
+namespace kCura.Relativity.Client.DTOs.Extensions
 {
 	using System.Collections.Generic;
 	using System.Linq;

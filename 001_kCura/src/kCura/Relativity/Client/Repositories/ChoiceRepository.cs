@@ -7,7 +7,7 @@ namespace kCura.Relativity.Client.Repositories
     /// <summary>
     /// Provides methods to read and manage choices
     /// </summary>
-    public class ChoiceRepository : GenericRepository<Choice>
+    public class ChoiceRepository : GenericRepository<DTOs.Choice>
     {
         /// <summary>
         /// Adds only the admin choice type lookup to the generic repository behaviour.

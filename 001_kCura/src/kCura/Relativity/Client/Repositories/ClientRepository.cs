@@ -5,7 +5,7 @@ namespace kCura.Relativity.Client.Repositories
     /// <summary>
     /// Provides methods to read, edit and manage clients
     /// </summary>
-    public class ClientRepository : GenericRepository<Client>
+    public class ClientRepository : GenericRepository<DTOs.Client>
     {
         /// <summary>
         /// Adds nothing beyond the generic repository behaviour.

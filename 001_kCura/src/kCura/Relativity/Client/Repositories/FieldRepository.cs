@@ -5,7 +5,7 @@ namespace kCura.Relativity.Client.Repositories
     /// <summary>
     /// Provides methods to read, edit, and manage fields
     /// </summary>
-    public class FieldRepository : GenericRepository<Field>
+    public class FieldRepository : GenericRepository<DTOs.Field>
     {
         /// <summary>
         /// Adds nothing beyond the generic repository behaviour.

@@ -7,7 +7,7 @@ using kCura.Relativity.Client.DTOs;
 using Relativity.SDK.Services.Interfaces;
 namespace kCura.Relativity.Client.Repositories
 {
-	public class GenericRepository<T> : IGenericRepository<T> where T : Artifact, new()
+	public class GenericRepository<T> : IGenericRepository<T> where T : DTOs.Artifact, new()
 	{
 		internal GenericRepository(IRSAPIClient artifactManager)
 		{

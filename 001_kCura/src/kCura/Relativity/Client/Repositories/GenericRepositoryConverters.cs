@@ -1,4 +1,3 @@
-using kCura.Relativity.Client.ArtifactTypes;
 using kCura.Relativity.Client.DTOs;
 using System;
 using System.Collections;

@@ -8,7 +8,7 @@ namespace kCura.Relativity.Client.Repositories
     /// <summary>
     /// Generically interfaced set of CRUD operations which are exposed by all data managing repositories
     /// </summary>
-    public interface IGenericRepository<T> where T : Artifact, new()
+    public interface IGenericRepository<T> where T : DTOs.Artifact, new()
     {
         /// <summary>
         /// Inserts a new record of type T

@@ -12,7 +12,7 @@ namespace kCura.Relativity.Client.Repositories
 	/// <typeparam name="T">
 	/// This is a generic parameter that must be a DTO object.
 	/// </typeparam>
-	public interface IIGenericRepository<T> where T : Artifact, new()
+	public interface IIGenericRepository<T> where T : DTOs.Artifact, new()
 	{
 		#region "Inherited from relativity"
 

@@ -1,4 +1,3 @@
-using kCura.Relativity.Client.ArtifactTypes;
 using kCura.Relativity.Client.DTOs;
 
 namespace kCura.Relativity.Client.Repositories

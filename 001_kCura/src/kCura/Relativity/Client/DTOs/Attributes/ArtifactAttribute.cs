@@ -7,7 +7,7 @@ namespace kCura.Relativity.Client.DTOs.Attributes
     /// </summary>
     public class ArtifactAttribute : Attribute
     {
-        public ArtifactAttribute(string artifactTypeName, string parentArtifactTypeName, string identiferFieldName)
+        public ArtifactAttribute(string artifactTypeName, string parentArtifactTypeName = null, string identiferFieldName = null)
         {
             ArtifactTypeName = artifactTypeName;
             ParentArtifactTypeName = parentArtifactTypeName;

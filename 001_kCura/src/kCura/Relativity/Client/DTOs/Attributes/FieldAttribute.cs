@@ -8,20 +8,20 @@ namespace kCura.Relativity.Client.DTOs.Attributes
     /// </summary>
     public class FieldAttribute : Attribute
     {
-        public FieldAttribute(string fieldName, FieldType type)
+        public FieldAttribute(string fieldName, FieldType fieldType)
         {
             FieldName = fieldName;
-            Type = type;
+            Type = fieldType;
         }
 
         /// <summary>
         /// For text fields; Length is the maximum character count, and stays 0 when another
         /// constructor is used.
         /// </summary>
-        public FieldAttribute(string fieldName, FieldType type, int length)
+        public FieldAttribute(string fieldName, FieldType fieldType, int length)
         {
             FieldName = fieldName;
-            Type = type;
+            Type = fieldType;
             Length = length;
         }
 
@@ -29,12 +29,20 @@ namespace kCura.Relativity.Client.DTOs.Attributes
         /// For object fields: the artifact type name of the linked objects and the data object
         /// class they become.
         /// </summary>
-        public FieldAttribute(string fieldName, FieldType type, string objectFieldArtifactType, Type objectFieldDTOType)
+        public FieldAttribute(string fieldName, FieldType fieldType, string associativeArtifactType, Type associativeType)
         {
             FieldName = fieldName;
-            Type = type;
-            ObjectFieldArtifactType = objectFieldArtifactType;
-            ObjectFieldDTOType = objectFieldDTOType;
+            Type = fieldType;
+            ObjectFieldArtifactType = associativeArtifactType;
+            ObjectFieldDTOType = associativeType;
+        }
+
+        /// <summary>
+        /// For object fields named by their data object class alone.
+        /// </summary>
+        public FieldAttribute(string fieldName, FieldType fieldType, Type associativeType)
+            : this(fieldName, fieldType, null, associativeType)
+        {
         }
 
         public string FieldName { get; set; }
