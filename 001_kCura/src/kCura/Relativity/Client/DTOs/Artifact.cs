@@ -153,7 +153,7 @@ namespace kCura.Relativity.Client.DTOs
 				if
 				(
 					field.FieldCategory == FieldCategory.Identifier &&
-					field.Name.Equals(
+					string.Equals(field.Name,
 						"Relativity Text Identifier",
 						System.StringComparison.OrdinalIgnoreCase)
 				)
@@ -167,7 +167,7 @@ namespace kCura.Relativity.Client.DTOs
 				{
 					if
 					(
-						field.Name.Equals(
+						string.Equals(field.Name,
 							"Relativity Text Identifier",
 							System.StringComparison.OrdinalIgnoreCase)
 						&&

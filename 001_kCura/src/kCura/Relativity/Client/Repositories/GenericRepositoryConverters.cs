@@ -232,7 +232,7 @@ namespace kCura.Relativity.Client.Repositories
 							// Attribute metadata picks the element DTO type. Without it, only RDO
 							// and Document get generic Artifact lists; other types keep the raw
 							// List<int>.
-							if (GetFieldMetadata().TryGetValue(f.Name, out fieldMetaData))
+							if (f.Name != null && GetFieldMetadata().TryGetValue(f.Name, out fieldMetaData))
 							{
 								Type objectType = fieldMetaData.ObjectFieldDTOType;
 
@@ -271,7 +271,7 @@ namespace kCura.Relativity.Client.Repositories
 						else if (isListOfObject)
 						{
 							FieldAttribute fieldMetaData = null;
-							if (GetFieldMetadata().TryGetValue(f.Name, out fieldMetaData))
+							if (f.Name != null && GetFieldMetadata().TryGetValue(f.Name, out fieldMetaData))
 							{
 								var objectType = fieldMetaData.ObjectFieldDTOType;
 
@@ -367,7 +367,7 @@ namespace kCura.Relativity.Client.Repositories
 
 							// With no metadata for this name, an int becomes an Artifact only on
 							// single-object fields and otherwise stays a plain int.
-							if (GetFieldMetadata().ContainsKey(f.Name))
+							if (f.Name != null && GetFieldMetadata().ContainsKey(f.Name))
 							{
 
 
