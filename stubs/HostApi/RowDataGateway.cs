@@ -1,7 +1,10 @@
 // Stand-in for the platform's data access assembly (namespace kCura.Data.RowDataGateway). The
 // platform runs on SQL Server, which can't be had here: this one runs on SQLite files through
-// Mono.Data.Sqlite. The master database (EDDS) and the connection format string for workspace
-// databases come from the application's .config (appSettings), with working defaults.
+// Mono.Data.Sqlite, and runs the parts' T-SQL through TSqlBatch. The master database (EDDS) and the
+// connection format string for workspace databases come from the application's .config
+// (appSettings); by default they are files in |DataDirectory| (the folder that the AppDomain's
+// "DataDirectory" names, as ASP.NET's App_Data, else the application's folder). The master
+// database holds the platform's own tables that the parts read and write, in their plainest form.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -18,24 +21,33 @@ namespace kCura.Data.RowDataGateway
 		/// <summary>{0} is the resource server's name, {1} the database's name (EDDS1234).</summary>
 		public static string ConnectionFormatString
 		{
-			get { return ConfigurationManager.AppSettings["kCura.Data.RowDataGateway.ConnectionFormatString"] ?? "Data Source={0}.{1}.sqlite"; }
+			get { return ConfigurationManager.AppSettings["kCura.Data.RowDataGateway.ConnectionFormatString"] ?? "Data Source=|DataDirectory|{0}.{1}.sqlite"; }
 		}
 
 		/// <summary>The master database (EDDS).</summary>
 		public static string MasterConnectionString
 		{
-			get { return ConfigurationManager.AppSettings["kCura.Data.RowDataGateway.ConnectionString"] ?? "Data Source=EDDS.sqlite"; }
+			get { return ConfigurationManager.AppSettings["kCura.Data.RowDataGateway.ConnectionString"] ?? "Data Source=|DataDirectory|EDDS.sqlite"; }
 		}
 	}
 
 	public abstract class BaseContext
 	{
+		private const string MasterTables = @"
+			CREATE TABLE IF NOT EXISTS [User] ([ArtifactID] INT, [FirstName] TEXT, [LastName] TEXT, [EmailAddress] TEXT);
+			CREATE TABLE IF NOT EXISTS [UserStatus] ([UserID] INT, [SessionToken] TEXT, [CaseArtifactID] INT, [LastUpdateDateTime] DATETIME);
+			CREATE TABLE IF NOT EXISTS [AuthenticationToken] ([Token] TEXT, [UserID] INT, [ExpirationDate] DATETIME, [Purpose] TEXT);
+			CREATE TABLE IF NOT EXISTS [Case] ([ArtifactID] INT, [ServerID] INT);
+			CREATE TABLE IF NOT EXISTS [ResourceServer] ([ArtifactID] INT, [Name] TEXT);";
+
 		private readonly SqliteConnection _connection;
+		private readonly bool _master;
 		private SqliteTransaction _transaction;
 
 		protected BaseContext(string connectionString)
 		{
 			_connection = new SqliteConnection(connectionString);
+			_master = connectionString == Config.MasterConnectionString;
 		}
 
 		public string Database
@@ -94,7 +106,7 @@ namespace kCura.Data.RowDataGateway
 		public DataTable ExecuteSqlStatementAsDataTable(string sqlStatement, IEnumerable<SqlParameter> parameters)
 		{
 			DataSet set = ExecuteSqlStatementAsDataSet(sqlStatement, parameters);
-			return set.Tables.Count > 0 ? set.Tables[0] : new DataTable();
+			return set.Tables.Count > 0 ? set.Tables[set.Tables.Count - 1] : new DataTable();
 		}
 
 		public DataSet ExecuteSqlStatementAsDataSet(string sqlStatement)
@@ -104,20 +116,7 @@ namespace kCura.Data.RowDataGateway
 
 		public DataSet ExecuteSqlStatementAsDataSet(string sqlStatement, IEnumerable<SqlParameter> parameters)
 		{
-			return Run(sqlStatement, parameters, command =>
-			{
-				DataSet set = new DataSet();
-				using (SqliteDataReader reader = command.ExecuteReader())
-				{
-					do
-					{
-						DataTable table = new DataTable();
-						table.Load(reader);
-						set.Tables.Add(table);
-					} while (!reader.IsClosed && reader.NextResult());
-				}
-				return set;
-			});
+			return Run(sqlStatement, parameters).Results;
 		}
 
 		public T ExecuteSqlStatementAsScalar<T>(string sqlStatement)
@@ -127,7 +126,8 @@ namespace kCura.Data.RowDataGateway
 
 		public T ExecuteSqlStatementAsScalar<T>(string sqlStatement, IEnumerable<SqlParameter> parameters)
 		{
-			object value = Run(sqlStatement, parameters, command => command.ExecuteScalar());
+			DataSet set = ExecuteSqlStatementAsDataSet(sqlStatement, parameters);
+			object value = set.Tables.Count > 0 && set.Tables[0].Rows.Count > 0 ? set.Tables[0].Rows[0][0] : null;
 			return value == null || value is DBNull ? default(T) : (T)Convert.ChangeType(value, typeof(T));
 		}
 
@@ -138,7 +138,7 @@ namespace kCura.Data.RowDataGateway
 
 		public int ExecuteNonQuerySQLStatement(string sqlStatement, IEnumerable<SqlParameter> parameters)
 		{
-			return Run(sqlStatement, parameters, command => command.ExecuteNonQuery());
+			return Run(sqlStatement, parameters).RowsAffected;
 		}
 
 		public DbDataReader ExecuteSqlStatementAsDbDataReader(string sqlStatement)
@@ -166,22 +166,19 @@ namespace kCura.Data.RowDataGateway
 			if (_connection.State != ConnectionState.Open)
 			{
 				_connection.Open();
+				using (SqliteCommand command = _connection.CreateCommand())
+				{
+					// waits for other connections' locks, as SQL Server would
+					command.CommandText = "PRAGMA busy_timeout = 30000;" + (_master ? MasterTables : string.Empty);
+					command.ExecuteNonQuery();
+				}
 			}
 		}
 
-		private T Run<T>(string sqlStatement, IEnumerable<SqlParameter> parameters, Func<SqliteCommand, T> run)
+		private TSqlBatch Run(string sqlStatement, IEnumerable<SqlParameter> parameters)
 		{
 			Open();
-			using (SqliteCommand command = _connection.CreateCommand())
-			{
-				command.Transaction = _transaction;
-				command.CommandText = sqlStatement;
-				foreach (SqlParameter parameter in parameters ?? Enumerable.Empty<SqlParameter>())
-				{
-					command.Parameters.Add(new SqliteParameter(parameter.ParameterName, parameter.Value ?? DBNull.Value));
-				}
-				return run(command);
-			}
+			return TSqlBatch.Run(_connection, _transaction, sqlStatement, parameters);
 		}
 	}
 
