@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 
 [assembly: AssemblyTitle("Client")]
+[assembly: InternalsVisibleTo("ServicesServer")]
 
 // Version information for an assembly consists of the following four values:
 //

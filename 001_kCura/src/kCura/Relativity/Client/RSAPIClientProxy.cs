@@ -530,7 +530,13 @@ namespace kCura.Relativity.Client
 		{
 			foreach (OperationDescription op in _channel.Endpoint.Contract.Operations)
 			{
-				op.Behaviors.Find<DataContractSerializerOperationBehavior>().MaxItemsInObjectGraph = Int32.MaxValue;
+				// Mono's contract descriptions carry no serializer behavior until one is added.
+				DataContractSerializerOperationBehavior behavior = op.Behaviors.Find<DataContractSerializerOperationBehavior>();
+				if (behavior == null)
+				{
+					op.Behaviors.Add(behavior = new DataContractSerializerOperationBehavior(op));
+				}
+				behavior.MaxItemsInObjectGraph = Int32.MaxValue;
 			}
 		}
 		private void SetConfigurationHashBehavior(UriAndAuthType activeUriAndAuthType)
@@ -545,7 +551,7 @@ namespace kCura.Relativity.Client
 			//Scheme, Auth, Service type => URI endpoint for /mex or /metadata
 			ConcurrentDictionary<SchemeAndAuthType, string> dict = new ConcurrentDictionary<SchemeAndAuthType, string>();
 			dict.TryAdd(new SchemeAndAuthType(HTTP, AuthenticationMethod.Integrated), svcType + WINAUTH_HTTP_SVC);
-			if (svcType.Equals(ServiceType.WorkspaceManager))
+			if (svcType.Equals(ServiceType.Authentication))
 			{
 				dict.TryAdd(new SchemeAndAuthType(HTTPS, AuthenticationMethod.Integrated), svcType + WINAUTH_HTTPS_SVC);
 			}
@@ -561,7 +567,7 @@ namespace kCura.Relativity.Client
 			dict.TryAdd(new SchemeAndAuthType(NETTCP, AuthenticationMethod.UsernamePassword), svcType + FORMS_NETTCP_SVC);
 			dict.TryAdd(new SchemeAndAuthType(HTTP, AuthenticationMethod.Token), svcType + WINAUTH_HTTP_SVC);
 
-			if (svcType.Equals(ServiceType.WorkspaceManager))
+			if (svcType.Equals(ServiceType.Authentication))
 			{
 				dict.TryAdd(new SchemeAndAuthType(HTTPS, AuthenticationMethod.Token), svcType + WINAUTH_HTTPS_SVC);
 			}
@@ -575,7 +581,7 @@ namespace kCura.Relativity.Client
 
 			dict.TryAdd(new SchemeAndAuthType(HTTP, AuthenticationMethod.Bearer), svcType + WINAUTH_HTTP_SVC);
 
-			if (svcType.Equals(ServiceType.WorkspaceManager))
+			if (svcType.Equals(ServiceType.Authentication))
 			{
 				dict.TryAdd(new SchemeAndAuthType(HTTPS, AuthenticationMethod.Bearer), svcType + WINAUTH_HTTPS_SVC);
 			}
@@ -595,7 +601,7 @@ namespace kCura.Relativity.Client
 			//Scheme, Auth, Service type => Binding
 			ConcurrentDictionary<SchemeAndAuthType, string> dict = new ConcurrentDictionary<SchemeAndAuthType, string>();
 			dict.TryAdd(new SchemeAndAuthType(HTTP, AuthenticationMethod.Integrated), WINAUTH_HTTP + svcType);
-			if (svcType.Equals(ServiceType.WorkspaceManager))
+			if (svcType.Equals(ServiceType.Authentication))
 			{
 				dict.TryAdd(new SchemeAndAuthType(HTTPS, AuthenticationMethod.Integrated), WINAUTH_HTTPS + svcType);
 			}
@@ -605,7 +611,7 @@ namespace kCura.Relativity.Client
 			}
 			dict.TryAdd(new SchemeAndAuthType(NETPIPE, AuthenticationMethod.Integrated), WINAUTH_NETNAMEDPIPE + svcType);
 			dict.TryAdd(new SchemeAndAuthType(NETTCP, AuthenticationMethod.Integrated), WINAUTH_NETTCP + svcType);
-			if (svcType.Equals(ServiceType.WorkspaceManager))
+			if (svcType.Equals(ServiceType.Authentication))
 			{
 				dict.TryAdd(new SchemeAndAuthType(HTTP, AuthenticationMethod.UsernamePassword), FORMS_HTTP + svcType);
 			}
@@ -614,7 +620,7 @@ namespace kCura.Relativity.Client
 				dict.TryAdd(new SchemeAndAuthType(HTTP, AuthenticationMethod.UsernamePassword), FORMS2_HTTP + svcType);
 			}
 
-			if (svcType.Equals(ServiceType.WorkspaceManager))
+			if (svcType.Equals(ServiceType.Authentication))
 			{
 				dict.TryAdd(new SchemeAndAuthType(HTTPS, AuthenticationMethod.UsernamePassword), FORMS_HTTPS + svcType);
 			}
@@ -627,7 +633,7 @@ namespace kCura.Relativity.Client
 			dict.TryAdd(new SchemeAndAuthType(NETTCP, AuthenticationMethod.UsernamePassword), FORMS_NETTCP + svcType);
 			dict.TryAdd(new SchemeAndAuthType(HTTP, AuthenticationMethod.Token), WINAUTH_HTTP + svcType);
 
-			if (svcType.Equals(ServiceType.WorkspaceManager))
+			if (svcType.Equals(ServiceType.Authentication))
 			{
 				dict.TryAdd(new SchemeAndAuthType(HTTPS, AuthenticationMethod.Token), WINAUTH_HTTPS + svcType);
 			}
@@ -641,7 +647,7 @@ namespace kCura.Relativity.Client
 
 			dict.TryAdd(new SchemeAndAuthType(HTTP, AuthenticationMethod.Bearer), WINAUTH_HTTP + svcType);
 
-			if (svcType.Equals(ServiceType.WorkspaceManager))
+			if (svcType.Equals(ServiceType.Authentication))
 			{
 				dict.TryAdd(new SchemeAndAuthType(HTTPS, AuthenticationMethod.Bearer), WINAUTH_HTTPS + svcType);
 			}
