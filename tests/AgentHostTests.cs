@@ -60,9 +60,7 @@ namespace Backend.Tests
 			int sick = CreatePatient(client, "Fever since Monday, a dry cough and a RASH on the arms.");
 			int well = CreatePatient(client, "Mild headache, otherwise well.");
 
-			System.Console.Error.WriteLine("TX before schema: " + (System.Transactions.Transaction.Current != null));
 			AgentHost.Host.ApplyQueueSchema("PatientProcessingQueue.sql");
-			System.Console.Error.WriteLine("TX after schema: " + (System.Transactions.Transaction.Current != null));
 			Relativity.API.IDBContext master = ConnectionHelper.Helper().GetDBContext(-1);
 			foreach (int patientID in new[] { sick, well, 999999 })
 			{
