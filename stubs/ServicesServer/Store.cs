@@ -117,6 +117,15 @@ namespace ServicesServer
 
 		#endregion
 
+		#region Processes
+
+		/// <summary>
+		/// The processes that operations started, by ID, as GetProcessState reports them.
+		/// </summary>
+		public readonly Dictionary<Guid, ProcessInformation> Processes = new Dictionary<Guid, ProcessInformation>();
+
+		#endregion
+
 		#region Artifacts
 
 		/// <summary>
