@@ -38,6 +38,7 @@ namespace ServicesServer
 		private const string WINAUTH_BINDING = "http_WinAuth";
 
 		private readonly List<ServiceHost> _hosts = new List<ServiceHost>();
+		private readonly FileTransferService _fileTransfer;
 
 		/// <summary>
 		/// The services root, e.g. http://127.0.0.1:8090/Relativity.Services/, the address that
@@ -56,7 +57,7 @@ namespace ServicesServer
 			Add(typeof(IAuthentication), new AuthenticationService(Store), "Authentication", AUTHENTICATION_FORMS_BINDING);
 			Add(typeof(IDataManipulation), new DataManipulationService(Store), "DataManipulation", FORMS_BINDING);
 			Add(typeof(ISetExecutor), new SetExecutorService(Store), "SetExecutor", FORMS_BINDING);
-			Add(typeof(IFileTransfer), new FileTransferService(Store), "FileTransfer", FORMS_BINDING);
+			Add(typeof(IFileTransfer), _fileTransfer = new FileTransferService(Store, Root), "FileTransfer", FORMS_BINDING);
 			Add(typeof(IWorkspaceManager), new WorkspaceManagerService(Store), "WorkspaceManager", FORMS_BINDING);
 		}
 
@@ -87,6 +88,7 @@ namespace ServicesServer
 					host.Abort();
 				}
 			}
+			_fileTransfer.Dispose();
 		}
 
 		private void Add(Type contract, object service, string serviceName, string formsBindingName)

@@ -126,6 +126,17 @@ namespace ServicesServer
 
 		#endregion
 
+		#region Files
+
+		/// <summary>
+		/// The files on the stand-in's file share, by the remote path that BeginDocumentUpload
+		/// gave them (kept by CompleteDocumentUpload), or by a file token (BeginDownload serves a
+		/// FileRequest's FileToken from here).
+		/// </summary>
+		public readonly Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
+
+		#endregion
+
 		#region Artifacts
 
 		/// <summary>
