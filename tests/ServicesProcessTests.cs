@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Xml.Linq;
 using kCura.Relativity.Client;
 using kCura.Relativity.Client.DTOs;
 using ServicesServer;
@@ -11,7 +13,7 @@ namespace Backend.Tests
 {
 	/// <summary>
 	/// 001 (kCura.Relativity.Client) against the services stand-in: long-running processes (batch
-	/// sets), scripts.
+	/// sets), applications and resource files, scripts.
 	/// </summary>
 	[Collection("Services")]
 	public class ServicesProcessTests
@@ -98,6 +100,40 @@ namespace Backend.Tests
 			Assert.True(failure.Wait(Wait));
 			Assert.Equal(ProcessStateValue.HandledException, failed.State);
 			Assert.Equal("The batch set has no maximum batch size.", failed.Message);
+		}
+
+		[Fact]
+		public void InstallsExportsAndPushesApplicationFilesAndGetsNoLicense()
+		{
+			RSAPIClient client = _services.Client(_services.NewWorkspaceID());
+			RSAPIClient library = _services.Client(-1);
+			Guid appGuid = Guid.NewGuid(), noAppGuid = Guid.NewGuid();
+			string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+			string appFile = Path.Combine(folder, "Tracker.xml"), exportFile = Path.Combine(folder, "Exported.xml"), agents = Path.Combine(folder, "Tracker.Agents.dll");
+			new XElement("Application", new XElement("Name", "Patient Tracker"), new XElement("Guid", appGuid), new XElement("Version", "1.2")).Save(appFile);
+			File.WriteAllBytes(agents, new byte[] { 77, 90, 144 });
+
+			ProcessOperationResult install = client.InstallApplication(client.APIOptions, new AppInstallRequest { FullFilePath = appFile });
+			ProcessInformation installed;
+			while ((installed = client.GetProcessState(client.APIOptions, install.ProcessID)).State == ProcessStateValue.Idle)
+			{
+			}
+			int appID = installed.OperationArtifactIDs.Single().Value;
+			ResultSet exported = client.ExportApplication(client.APIOptions, new AppExportRequest(appID, exportFile));
+			ResultSet inLibrary = library.InstallLibraryApplication(library.APIOptions, new AppInstallRequest { FullFilePath = appFile });
+			ResultSet notAnApplication = library.InstallLibraryApplication(library.APIOptions, new AppInstallRequest { FullFilePath = agents });
+			ResultSet pushed = library.PushResourceFiles(library.APIOptions, new[] { appGuid, noAppGuid }.Select(guid => new ResourceFileRequest { FullFilePath = agents, FileName = "Tracker.Agents.dll", AppGuid = guid }).ToList());
+
+			Assert.Equal(ProcessStateValue.Completed, installed.State);
+			Assert.Equal("Patient Tracker", client.Repositories.RelativityApplication.ReadSingle(appID).Name);
+			Assert.True(exported.Success);
+			Assert.True(XNode.DeepEquals(XElement.Load(appFile), XElement.Load(exportFile)));
+			Assert.True(inLibrary.Success);
+			Assert.NotEqual(appID, inLibrary.Results.Single().ArtifactID);
+			Assert.False(notAnApplication.Success);
+			Assert.Equal(new[] { true, false }, pushed.Results.Select(r => r.Success));
+			Assert.Equal("No application with GUID " + noAppGuid + " in this workspace.", pushed.Results[1].Message);
+			Assert.False(client.GetLicense(client.APIOptions, appGuid, "password").IsValid);
 		}
 
 		[Fact]
