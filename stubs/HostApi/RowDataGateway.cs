@@ -46,9 +46,7 @@ namespace kCura.Data.RowDataGateway
 
 		protected BaseContext(string connectionString)
 		{
-			// Mono's WCF client leaves an ambient System.Transactions transaction on the calling
-			// thread after a call; a connection that enlisted in it would hold its lock.
-			_connection = new SqliteConnection(new SqliteConnectionStringBuilder(connectionString) { Enlist = false }.ToString());
+			_connection = new SqliteConnection(connectionString);
 			_master = connectionString == Config.MasterConnectionString;
 		}
 

@@ -11,6 +11,7 @@
 // reaches the client as FaultException<ExceptionDetail>).
 using System;
 using System.Collections.Generic;
+using System.Runtime.ExceptionServices;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
@@ -69,26 +70,53 @@ namespace ServicesServer
 			int workerThreads, completionPortThreads;
 			ThreadPool.GetMinThreads(out workerThreads, out completionPortThreads);
 			ThreadPool.SetMinThreads(Math.Max(workerThreads, THREADS_PER_HOST * _hosts.Count), completionPortThreads);
-			foreach (ServiceHost host in _hosts)
-			{
-				host.Open();
-			}
+			OnOwnThread(() => _hosts.ForEach(host => host.Open()));
 		}
 
 		public void Dispose()
 		{
-			foreach (ServiceHost host in _hosts)
+			OnOwnThread(() =>
+			{
+				foreach (ServiceHost host in _hosts)
+				{
+					try
+					{
+						host.Close();
+					}
+					catch (Exception)
+					{
+						host.Abort();
+					}
+				}
+			});
+			_fileTransfer.Dispose();
+		}
+
+		/// <summary>
+		/// Mono's ServiceHost.Open leaves a transaction scope on the thread that opens it, and Close
+		/// completes it, after which that thread can't read Transaction.Current (database
+		/// connections do): the hosts are opened and closed on a thread of their own.
+		/// </summary>
+		private static void OnOwnThread(Action action)
+		{
+			Exception error = null;
+			Thread thread = new Thread(() =>
 			{
 				try
 				{
-					host.Close();
+					action();
 				}
-				catch (Exception)
+				catch (Exception e)
 				{
-					host.Abort();
+					error = e;
 				}
+			});
+			thread.Start();
+			thread.Join();
+			if (error != null)
+			{
+				ExceptionDispatchInfo.Capture(error).Throw();
 			}
-			_fileTransfer.Dispose();
 		}
 
 		private void Add(Type contract, object service, string serviceName, string formsBindingName)

@@ -80,15 +80,37 @@ namespace kCura.Relativity.Client
 			switch (scheme)
 			{
 				case RSAPIClientProxy<IDisposable>.HTTP:
-					return new WS2007HttpBinding(SecurityMode.None);
+					return new HttpBinding(SecurityMode.None);
 				case RSAPIClientProxy<IDisposable>.HTTPS:
-					return new WS2007HttpBinding(SecurityMode.Transport);
+					return new HttpBinding(SecurityMode.Transport);
 				case RSAPIClientProxy<IDisposable>.NETTCP:
 					return new NetTcpBinding();
 				case RSAPIClientProxy<IDisposable>.NETPIPE:
 					return new NetNamedPipeBinding();
 				default:
 					throw new InvalidOperationException(RSAPIClientProxy<IDisposable>.INVALID_METADATA_ENDPOINT_SCHEME);
+			}
+		}
+
+		/// <summary>
+		/// WS2007HttpBinding without transaction flow when TransactionFlow is off. Mono adds the
+		/// transaction flow element whatever TransactionFlow says, and its channel factory then
+		/// leaves a transaction scope open on the thread that opens it.
+		/// </summary>
+		private class HttpBinding : WS2007HttpBinding
+		{
+			public HttpBinding(SecurityMode securityMode) : base(securityMode)
+			{
+			}
+
+			public override BindingElementCollection CreateBindingElements()
+			{
+				BindingElementCollection elements = base.CreateBindingElements();
+				if (!TransactionFlow)
+				{
+					elements.Remove(elements.Find<TransactionFlowBindingElement>());
+				}
+				return elements;
 			}
 		}
 
