@@ -19,7 +19,7 @@ namespace AgentHost
 		/// <summary>Runs the queue's schema file on the master database; the file creates the table only when it is missing.</summary>
 		public static void ApplyQueueSchema(string schemaFile)
 		{
-			new AgentHelper(null).GetDBContext(-1).ExecuteNonQuerySQLStatement(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, schemaFile)));
+			ConnectionHelper.Helper().GetDBContext(-1).ExecuteNonQuerySQLStatement(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, schemaFile)));
 		}
 
 		/// <summary>Creates the agent named by its type name or by its [Name] or [Guid] attribute.</summary>

@@ -126,26 +126,18 @@ namespace ServicesServer
 
 		public ResultSet Update(APIOptions apiOpt, List<ArtifactRequest> artifactRequests)
 		{
-			List<Result> results = new List<Result>();
-			lock (_store.Lock)
-			{
-				Dictionary<int, StoredArtifact> workspace = Workspace(apiOpt);
-				foreach (ArtifactRequest request in artifactRequests)
-				{
-					StoredArtifact artifact = Find(workspace, request);
-					if (artifact == null)
-					{
-						results.Add(Failure(request));
-						continue;
-					}
-					request.Fields.ForEach(artifact.Write);
-					results.Add(new Result { Success = true, ArtifactID = artifact.ArtifactID });
-				}
-			}
-			return ResultSetOf(ResultSetType.Update, results);
+			return ForEachFound(apiOpt, artifactRequests, ResultSetType.Update, (workspace, request, artifact) => request.Fields.ForEach(artifact.Write));
 		}
 
 		public ResultSet Delete(APIOptions apiOpt, List<ArtifactRequest> artifactRequests)
+		{
+			return ForEachFound(apiOpt, artifactRequests, ResultSetType.Delete, (workspace, request, artifact) => workspace.Remove(artifact.ArtifactID));
+		}
+
+		/// <summary>
+		/// Does the action on each artifact that a request names; a request that names none fails.
+		/// </summary>
+		private ResultSet ForEachFound(APIOptions apiOpt, List<ArtifactRequest> artifactRequests, ResultSetType type, Action<Dictionary<int, StoredArtifact>, ArtifactRequest, StoredArtifact> action)
 		{
 			List<Result> results = new List<Result>();
 			lock (_store.Lock)
@@ -159,11 +151,11 @@ namespace ServicesServer
 						results.Add(Failure(request));
 						continue;
 					}
-					workspace.Remove(artifact.ArtifactID);
+					action(workspace, request, artifact);
 					results.Add(new Result { Success = true, ArtifactID = artifact.ArtifactID });
 				}
 			}
-			return ResultSetOf(ResultSetType.Delete, results);
+			return ResultSetOf(type, results);
 		}
 	}
 }

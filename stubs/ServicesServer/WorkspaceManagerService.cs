@@ -70,22 +70,11 @@ namespace ServicesServer
 
 		public WriteResultSet<Workspace> Delete(List<Workspace> deleteDTO)
 		{
-			List<Result<Workspace>> results = new List<Result<Workspace>>();
-			lock (_store.Lock)
+			return ForEachFound(deleteDTO, ResultSetType.Delete, (instance, request, workspace) =>
 			{
-				Dictionary<int, StoredArtifact> instance = Instance();
-				foreach (ArtifactRequest request in GenericRepositoryConverters<Workspace>.TypedDTOsToArtifactRequests(deleteDTO, false))
-				{
-					StoredArtifact workspace = Find(instance, request.ArtifactID, request.ArtifactGuid);
-					if (workspace != null)
-					{
-						instance.Remove(workspace.ArtifactID);
-						_store.Workspace(workspace.ArtifactID).Clear();
-					}
-					results.Add(ResultOf(workspace == null ? request.ArtifactID : workspace.ArtifactID, workspace != null));
-				}
-			}
-			return ResultSetOf(ResultSetType.Delete, results);
+				instance.Remove(workspace.ArtifactID);
+				_store.Workspace(workspace.ArtifactID).Clear();
+			});
 		}
 
 		public ProcessOperationResult CreateAsync(int templateWorkspaceID, Workspace createDTO)
@@ -122,21 +111,29 @@ namespace ServicesServer
 
 		public WriteResultSet<Workspace> Update(List<Workspace> updateDTO)
 		{
+			return ForEachFound(updateDTO, ResultSetType.Update, (instance, request, workspace) => request.Fields.ForEach(workspace.Write));
+		}
+
+		/// <summary>
+		/// Does the action on each workspace that a DTO names; a DTO that names none fails.
+		/// </summary>
+		private WriteResultSet<Workspace> ForEachFound(List<Workspace> workspaces, ResultSetType type, Action<Dictionary<int, StoredArtifact>, ArtifactRequest, StoredArtifact> action)
+		{
 			List<Result<Workspace>> results = new List<Result<Workspace>>();
 			lock (_store.Lock)
 			{
 				Dictionary<int, StoredArtifact> instance = Instance();
-				foreach (ArtifactRequest request in GenericRepositoryConverters<Workspace>.TypedDTOsToArtifactRequests(updateDTO, false))
+				foreach (ArtifactRequest request in GenericRepositoryConverters<Workspace>.TypedDTOsToArtifactRequests(workspaces, false))
 				{
 					StoredArtifact workspace = Find(instance, request.ArtifactID, request.ArtifactGuid);
 					if (workspace != null)
 					{
-						request.Fields.ForEach(workspace.Write);
+						action(instance, request, workspace);
 					}
 					results.Add(ResultOf(workspace == null ? request.ArtifactID : workspace.ArtifactID, workspace != null));
 				}
 			}
-			return ResultSetOf(ResultSetType.Update, results);
+			return ResultSetOf(type, results);
 		}
 
 		/// <summary>
