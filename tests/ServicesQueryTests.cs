@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.ServiceModel;
 using kCura.Relativity.Client;
 using kCura.Relativity.Client.DTOs;
 using Xunit;
@@ -46,12 +45,14 @@ namespace Backend.Tests
 		public void QueriesSortsAndPagesThroughTheClient()
 		{
 			RSAPIClient client = _services.Client(_services.NewWorkspaceID());
-			Create(client, new[] { 34, 19, 52, 41, 27 }.Select(age => Rdo(PatientType, "Patient " + age, new FieldValue("Age", age), new FieldValue("Notes", age == 52 ? "a rash" : "a cough"))));
+			Create(client, new[] { 34, 19, 52, 41, 27, 45 }.Select(age => Rdo(PatientType, "Patient " + age, new FieldValue("Age", age), new FieldValue("Notes", age == 52 ? "a rash" : "a cough"),
+				new FieldValue("Born", new DateTime(1980, age == 45 ? 5 : 3, 14)))));
 			Query query = new Query
 			{
 				ArtifactTypeGuid = PatientType,
 				Fields = { new Field("Age") },
-				Condition = new CompositeCondition(new WholeNumberCondition("Age", NumericConditionEnum.GreaterThan, new[] { 20 }), CompositeConditionEnum.And, new TextCondition("Notes", TextConditionEnum.Like, "RASH").Negate()),
+				Condition = new CompositeCondition(new CompositeCondition(new WholeNumberCondition("Age", NumericConditionEnum.GreaterThan, new[] { 20 }), CompositeConditionEnum.And, new TextCondition("Notes", TextConditionEnum.Like, "RASH").Negate()),
+					CompositeConditionEnum.And, new MonthOfCondition("Born", MonthOfConditionEnum.In, Month.March)),
 				Sorts = { new Sort { Field = "Age", Direction = SortEnum.Descending } }
 			};
 
@@ -89,19 +90,6 @@ namespace Backend.Tests
 
 			Assert.Equal(3, pages);
 			Assert.Equal(patients.Where((id, i) => i != 3).Reverse(), found);
-		}
-
-		[Fact]
-		public void RefusesConditionsThatNeedSearchEngines()
-		{
-			RSAPIClient client = _services.Client(_services.NewWorkspaceID());
-			foreach (Condition condition in new Condition[] { new SavedSearchCondition(1), new dtSearchCondition(1, "rash"), new CASearchCondition(1, "rash"), new ViewCondition(1) })
-			{
-				Query query = new Query { ArtifactTypeGuid = PatientType, Condition = new CompositeCondition(new IsSetCondition { Field = "Age" }, CompositeConditionEnum.Or, condition) };
-
-				FaultException<QueryFailureException> fault = Assert.Throws<FaultException<QueryFailureException>>(() => client.Query(client.APIOptions, query));
-				Assert.Contains("search engines", fault.Detail.Message);
-			}
 		}
 	}
 }

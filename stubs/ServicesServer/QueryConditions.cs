@@ -1,6 +1,6 @@
 // Part of the stand-in for the platform's query service (ISetExecutor): a query's condition
 // evaluated on an artifact of the Store. It compares stored values (text, multi-line text, whole
-// number, decimal, date, yes/no, single and multiple choice, object(s), user,
+// number, decimal, date, month of a date, yes/no, single and multiple choice, object(s), user,
 // file and is-set; "Artifact ID" names the artifact's ID) and joins them with the composite and
 // not conditions. Text matches ignore case; Like and Contains match a part of the text. Choices,
 // objects and users match by artifact ID, GUID or name, looked up in the workspace (then at the
@@ -25,7 +25,7 @@ namespace ServicesServer
 		private static readonly Type[] Evaluated =
 		{
 			typeof(IsSetCondition), typeof(TextCondition), typeof(MultiLineStringCondition), typeof(UserCondition), typeof(WholeNumberCondition),
-			typeof(DecimalCondition), typeof(DateTimeCondition), typeof(BooleanCondition), typeof(SingleChoiceCondition),
+			typeof(DecimalCondition), typeof(DateTimeCondition), typeof(MonthOfCondition), typeof(BooleanCondition), typeof(SingleChoiceCondition),
 			typeof(MultiChoiceCondition), typeof(ObjectCondition), typeof(ObjectsCondition), typeof(FileCondition)
 		};
 
@@ -136,6 +136,7 @@ namespace ServicesServer
 			WholeNumberCondition whole = condition as WholeNumberCondition;
 			DecimalCondition number = condition as DecimalCondition;
 			DateTimeCondition date = condition as DateTimeCondition;
+			MonthOfCondition month = condition as MonthOfCondition;
 			BooleanCondition yesNo = condition as BooleanCondition;
 			SingleChoiceCondition choice = condition as SingleChoiceCondition;
 			MultiChoiceCondition choices = condition as MultiChoiceCondition;
@@ -161,6 +162,10 @@ namespace ServicesServer
 			if (date != null)
 			{
 				return Compare(items.Select(i => (IComparable)Convert.ToDateTime(i)), op.ToString(), date.Value.Cast<IComparable>().ToList());
+			}
+			if (month != null)
+			{
+				return items.Any(i => Convert.ToDateTime(i).Month == (int)month.Value);
 			}
 			if (yesNo != null)
 			{

@@ -9,31 +9,31 @@ namespace kCura.Relativity.Client {
 	/// </summary>
 	[System.Runtime.Serialization.DataContractAttribute(Namespace="http://services.kcura.com/Relativity.SDK/03/2012")]
 	public enum Month {
-		
+		[System.Runtime.Serialization.EnumMemberAttribute()]
 		NotSet = 0,
-		
+		[System.Runtime.Serialization.EnumMemberAttribute()]
 		January,
-		
+		[System.Runtime.Serialization.EnumMemberAttribute()]
 		February,
-		
+		[System.Runtime.Serialization.EnumMemberAttribute()]
 		March,
-		
+		[System.Runtime.Serialization.EnumMemberAttribute()]
 		April,
-		
+		[System.Runtime.Serialization.EnumMemberAttribute()]
 		May,
-		
+		[System.Runtime.Serialization.EnumMemberAttribute()]
 		June,
-		
+		[System.Runtime.Serialization.EnumMemberAttribute()]
 		July,
-		
+		[System.Runtime.Serialization.EnumMemberAttribute()]
 		August,
-		
+		[System.Runtime.Serialization.EnumMemberAttribute()]
 		September,
-		
+		[System.Runtime.Serialization.EnumMemberAttribute()]
 		October,
-		
+		[System.Runtime.Serialization.EnumMemberAttribute()]
 		November,
-		
+		[System.Runtime.Serialization.EnumMemberAttribute()]
 		December,
 	}
 }
