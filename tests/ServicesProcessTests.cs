@@ -150,6 +150,7 @@ namespace Backend.Tests
 			RelativityScriptResult withoutTerm = client.Repositories.RelativityScript.ExecuteRelativityScript(script, client.ConvertToScriptInputList(inputs));
 			inputs[0].InputValue = "fever";
 			RelativityScriptResult run = client.Repositories.RelativityScript.ExecuteRelativityScript(script, client.ConvertToScriptInputList(inputs));
+			XmlContainer body = client.Repositories.RelativityScript.ReadSingle(script.ArtifactID).Body;
 
 			Assert.Equal(new[] { "term", "notes" }, inputs.Select(i => i.Id));
 			Assert.Equal(new[] { "Constant", "Field" }, inputs.Select(i => i.InputType.ToString()));
@@ -159,6 +160,7 @@ namespace Backend.Tests
 			Assert.Equal("The script's input term has no value.", withoutTerm.Message);
 			Assert.True(run.Success);
 			Assert.Equal("UPDATE Patient SET Tagged = 1 WHERE [Notes] LIKE '%fever%'", run.Message);
+			Assert.Equal("term", body.AsXmlDocument.SelectSingleNode("/script/input/Constant/@id").Value);
 		}
 	}
 }

@@ -107,14 +107,6 @@ namespace ServicesServer
 			return userName;
 		}
 
-		/// <summary>
-		/// The fault for an operation that this stand-in does not serve yet.
-		/// </summary>
-		public static FaultException NotServed(string operation)
-		{
-			return new FaultException(operation + " is not served by the services stand-in.");
-		}
-
 		#endregion
 
 		#region Processes
@@ -283,12 +275,15 @@ namespace ServicesServer
 
 		/// <summary>
 		/// The requested field as read: the stored value, with the request's names (GUIDs, name and
-		/// ID) and those stored.
+		/// ID) and those stored. The body of a Relativity Script (28) is answered as XML, as the
+		/// platform answers it.
 		/// </summary>
 		public Field Read(Field requested)
 		{
 			Field stored = FieldFor(requested) ?? new Field(requested.Name) { FieldCategory = requested.FieldCategory, FieldType = requested.FieldType };
-			return new Field(GuidsOf(requested).Union(GuidsOf(stored)).ToList(), requested.Name ?? stored.Name, stored.Value, stored.FieldCategory, stored.FieldType)
+			bool scriptBody = stored.Value is string && string.Equals(stored.Name, "Body", StringComparison.OrdinalIgnoreCase) && Type != null
+				&& (Type.DescriptorArtifactTypeID == 28 || string.Equals(Type.Name, "Relativity Script", StringComparison.OrdinalIgnoreCase));
+			return new Field(GuidsOf(requested).Union(GuidsOf(stored)).ToList(), requested.Name ?? stored.Name, scriptBody ? new XmlContainer((string)stored.Value) : stored.Value, stored.FieldCategory, stored.FieldType)
 			{
 				ArtifactID = requested.ArtifactID > 0 ? requested.ArtifactID : stored.ArtifactID
 			};
