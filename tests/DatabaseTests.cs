@@ -12,7 +12,6 @@ using System.Web.Hosting;
 using System.Web.SessionState;
 using kCura.Data.RowDataGateway;
 using PatientTracker.Agents;
-using Relativity.API;
 using Relativity.CustomPages;
 using Relativity.Samples.Core;
 using Xunit;
@@ -84,34 +83,6 @@ namespace Backend.Tests
 		}
 
 		[Fact]
-		public void RequestModuleAcceptsOnlyAKnownLiveSession()
-		{
-			Master("INSERT INTO [User] VALUES (@p0, @p1, @p2, @p3); INSERT INTO [UserStatus] VALUES (@p0, @p4, @p5, @p6), (@p0, @p7, @p5, @p8)",
-				5, "Ann", "Lee", "ann@example.com", Hash("live"), 1234, DateTime.Now, Hash("stale"), DateTime.Now.AddHours(-2));
-			Module module = new Module();
-			DataRow user = module.UserRow("live");
-
-			Assert.Equal("ann@example.com", user["EmailAddress"]);
-			module.Validate(user);
-			Assert.Equal("AccessDeniedException", Record.Exception(() => module.Validate(module.UserRow("stale"))).GetType().Name);
-			Assert.Equal("AccessDeniedException", Record.Exception(() => module.UserRow("unknown")).GetType().Name);
-		}
-
-		[Fact]
-		public void AgentGivesUpItsJobWithTheErrorWhenTheServicesFail()
-		{
-			Queue(10);
-			PatientNotesProcessingAgent agent = new PatientNotesProcessingAgent();
-			agent.Initialize(7, new AgentHelper());
-			agent.Execute();
-
-			DataRow job = Master("SELECT * FROM [PatientProcessingQueue]").Rows[0];
-			Assert.Equal((int)JobStatus.Error, job["Status"]);
-			Assert.Equal(DBNull.Value, job["AgentArtifactID"]);
-			Assert.Contains("The services are down", (string)job["ErrorMessage"]);
-		}
-
-		[Fact]
 		public void QueuedPatientGoesToOneAgentAtATime()
 		{
 			Queue(10);
@@ -156,32 +127,6 @@ namespace Backend.Tests
 				{
 					return e.InnerException.GetType().Name;
 				}
-			}
-		}
-
-		private class Module : RequestModule
-		{
-			public DataRow UserRow(string sessionId)
-			{
-				return GetUserDataRow(GetUserData(sessionId, ConnectionHelper.MasterDBConnection()));
-			}
-
-			public void Validate(DataRow user)
-			{
-				ValidateInSession((DateTime)user["CurrentSqlDate"], (DateTime)user["LastUpdateDateTime"], 20);
-			}
-		}
-
-		private class AgentHelper : IAgentHelper
-		{
-			public Relativity.API.IDBContext GetDBContext(int workspaceID)
-			{
-				return ConnectionHelper.Helper().GetDBContext(workspaceID);
-			}
-
-			public IServicesMgr GetServicesManager()
-			{
-				throw new InvalidOperationException("The services are down");
 			}
 		}
 

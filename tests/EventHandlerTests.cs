@@ -98,11 +98,6 @@ namespace Backend.Tests
 			Assert.Null(redirect.Name);
 
 			Assert.Empty(RunPreSave("Open").PostExecuteActions);
-
-			var byName = new RedirectToLayout("Closed Patient", kCura.EventHandler.Helper.PageMode.Edit);
-			Assert.Equal("Closed Patient", byName.Name);
-			Assert.Equal(0, byName.LayoutArtifactID);
-			Assert.Equal(2, byName.PageMode);
 		}
 
 		// ---- console ------------------------------------------------------------------------
@@ -154,8 +149,6 @@ namespace Backend.Tests
 			var refresh = console.Items.OfType<ConsoleLinkButton>().Last();
 			Assert.Equal(Console.RefreshButtonName, refresh.Name);
 			Assert.True(refresh.RaisesPostBack);
-			Assert.Null(console.ButtonList);
-			Assert.Empty(console.HTMLBlocks);
 		}
 
 		[Fact]

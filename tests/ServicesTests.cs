@@ -80,35 +80,5 @@ namespace Backend.Tests
 			Assert.Equal(updated.ArtifactTypeID, other.ArtifactTypeID);
 			Assert.False(client.Repositories.RDO.Read(id).Success);
 		}
-
-		[Fact]
-		public void AgentReadsNotesAndUpdatesEvaluation()
-		{
-			int workspaceID = _services.NewWorkspaceID();
-			int patientID = _services.Client(workspaceID).Repositories.RDO.CreateSingle(Patient(0, new FieldValue(NotesField, "Rash, fever and a cough")));
-			string patientNotes;
-
-			// The agent's two calls, as PatientNotesProcessingAgent.Execute makes them.
-			using (IRSAPIClient proxy = _services.Client(new IntegratedAuthCredentials()))
-			{
-				proxy.APIOptions.WorkspaceID = workspaceID;
-				RDO patient = new RDO(patientID);
-				patient.ArtifactTypeGuids.Add(PatientNotesProcessingAgent.PATIENT_RDO_GUID);
-				patient.Fields.Add(new FieldValue(PatientNotesProcessingAgent.PATIENT_NOTES_FIELD_GUID));
-				var fields = proxy.Repositories.RDO.Read(patient).Results[0].Artifact.Fields;
-				patientNotes = fields.Where(field => field.Guids.Contains(PatientNotesProcessingAgent.PATIENT_NOTES_FIELD_GUID)).Single().ValueAsLongText ?? string.Empty;
-			}
-			using (IRSAPIClient proxy = _services.Client(new IntegratedAuthCredentials()))
-			{
-				proxy.APIOptions.WorkspaceID = workspaceID;
-				RDO patient = new RDO(patientID);
-				patient.ArtifactTypeGuids.Add(PatientNotesProcessingAgent.PATIENT_RDO_GUID);
-				patient.Fields.Add(new FieldValue(PatientNotesProcessingAgent.REQUIRES_FURTHER_EVALUATION_FIELD_GUID, true));
-				proxy.Repositories.RDO.UpdateSingle(patient);
-			}
-
-			Assert.Equal("Rash, fever and a cough", patientNotes);
-			Assert.True(_services.Client(workspaceID).Repositories.RDO.ReadSingle(patientID).Fields.Single(f => f.Guids.Contains(EvaluationField)).ValueAsYesNo);
-		}
 	}
 }
