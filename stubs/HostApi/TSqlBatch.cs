@@ -20,7 +20,7 @@ namespace kCura.Data.RowDataGateway
 	internal class TSqlBatch
 	{
 		private static readonly Regex Tokens = new Regex(@"--[^\n]*|\s+|'(?:[^']|'')*'|\[[^\]]*\]|\d+(?:\.\d+)?|[@#$\w]+|[<>!]=|<>|.");
-		private static readonly string[] Statements = { "SELECT", "INSERT", "UPDATE", "DELETE", "CREATE", "DECLARE", "IF", "BEGIN", "END", "COMMIT", "ROLLBACK", ";" };
+		private static readonly string[] Statements = { "SELECT", "INSERT", "UPDATE", "DELETE", "CREATE", "DECLARE", "IF", "BEGIN", "END", "COMMIT", ";" };
 		private static readonly string[] DateFormats = { "yyyy-MM-dd HH:mm:ss", "yyyy-MM-dd HH:mm:ss.FFFFFFF" };
 
 		private readonly SqliteConnection _connection;
@@ -71,7 +71,7 @@ namespace kCura.Data.RowDataGateway
 		{
 			string word = Word(_position);
 			int start = _position;
-			if (word == "BEGIN" && Tran(start + 1) || word == "COMMIT" || word == "ROLLBACK")
+			if (word == "BEGIN" && Tran(start + 1) || word == "COMMIT")
 			{
 				_position += Tran(start + 1) ? 2 : 1;
 				if (_position < _tokens.Count && !StartsStatement(_position))

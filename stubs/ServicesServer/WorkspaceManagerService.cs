@@ -22,7 +22,7 @@ using Relativity.SDK.Services.Interfaces;
 namespace ServicesServer
 {
 	[ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Multiple, MaxItemsInObjectGraph = int.MaxValue)]
-	public partial class WorkspaceManagerService : IWorkspaceManager
+	public class WorkspaceManagerService : IWorkspaceManager
 	{
 		private const string AUTHENTICATION_TOKEN_HEADER = "AuthenticationToken";
 		private const string WORKSPACE = "Workspace";
