@@ -48,6 +48,14 @@ namespace ServicesServer
 		}
 
 		/// <summary>
+		/// True while the process may still run: idle or running.
+		/// </summary>
+		private static bool IsLive(ProcessInformation information)
+		{
+			return information.State == ProcessStateValue.Idle || information.State == ProcessStateValue.Running;
+		}
+
+		/// <summary>
 		/// Carries out the process's next operation, or ends it.
 		/// </summary>
 		private void Step(ProcessInformation information)
@@ -57,7 +65,7 @@ namespace ServicesServer
 			{
 				information.State = ProcessStateValue.Canceled;
 			}
-			if ((information.State != ProcessStateValue.Idle && information.State != ProcessStateValue.Running) || !_operations.TryGetValue(information.ProcessID, out operations))
+			if (!IsLive(information) || !_operations.TryGetValue(information.ProcessID, out operations))
 			{
 				return;
 			}
@@ -108,7 +116,7 @@ namespace ServicesServer
 				{
 					return new ProcessOperationResult { Success = false, ProcessID = processID, Message = string.Format(NO_PROCESS, processID) };
 				}
-				if (information.State != ProcessStateValue.Idle && information.State != ProcessStateValue.Running)
+				if (!IsLive(information))
 				{
 					return new ProcessOperationResult { Success = false, ProcessID = processID, Message = string.Format(PROCESS_ENDED, information.State) };
 				}
