@@ -95,7 +95,7 @@ namespace ServicesServer
 				_store.RequireUser(apiOpt.Token, m => new MassCreateException(m));
 				List<ArtifactRequest> requests = artifactRequests.Select(request =>
 				{
-					ArtifactRequest typed = request.ArtifactTypeGuid.HasValue || request.ArtifactTypeID > 0 || !string.IsNullOrEmpty(request.ArtifactTypeName) ? request : template;
+					ArtifactRequest typed = Store.NamesType(request.ArtifactTypeID, request.ArtifactTypeName, request.ArtifactTypeGuid) ? request : template;
 					return new ArtifactRequest
 					{
 						ArtifactGuid = request.ArtifactGuid,

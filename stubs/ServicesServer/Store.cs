@@ -169,12 +169,19 @@ namespace ServicesServer
 		}
 
 		/// <summary>
+		/// True when the request names a type: by GUID, ID (above 0) or name.
+		/// </summary>
+		public static bool NamesType(int? typeID, string typeName, Guid? typeGuid)
+		{
+			return typeGuid.HasValue || typeID > 0 || !string.IsNullOrEmpty(typeName);
+		}
+
+		/// <summary>
 		/// True when the request names no type or names the artifact's type.
 		/// </summary>
 		public static bool IsOfType(Dictionary<int, StoredArtifact> workspace, StoredArtifact artifact, int? typeID, string typeName, Guid? typeGuid)
 		{
-			bool named = typeGuid.HasValue || typeID > 0 || !string.IsNullOrEmpty(typeName);
-			return !named || FindType(workspace, typeID, typeName, typeGuid) == artifact.Type;
+			return !NamesType(typeID, typeName, typeGuid) || FindType(workspace, typeID, typeName, typeGuid) == artifact.Type;
 		}
 
 		/// <summary>
@@ -184,7 +191,7 @@ namespace ServicesServer
 		public StoredArtifact ResolveType(Dictionary<int, StoredArtifact> workspace, int? typeID, string typeName, Guid? typeGuid)
 		{
 			StoredArtifact type = FindType(workspace, typeID, typeName, typeGuid);
-			if (type != null || !(typeGuid.HasValue || typeID > 0 || !string.IsNullOrEmpty(typeName)))
+			if (type != null || !NamesType(typeID, typeName, typeGuid))
 			{
 				return type;
 			}
