@@ -141,6 +141,24 @@ namespace Backend.Tests
 		}
 
 		[Fact]
+		public void DtoFields_SetByGuidBesideAFieldWithoutGuids_EmptyYesNo_EqualIcons()
+		{
+			var rdo = new Dto.RDO(PatientTypeGuid, PatientGuid);
+			rdo.Fields.Add(new Dto.FieldValue("Legacy") { Guids = null });    // as read without GUIDs
+			rdo[NotesField] = new Dto.FieldValue(NotesField, "first");
+			rdo[NotesField] = new Dto.FieldValue(NotesField, "second");
+
+			Assert.Equal("second", rdo[NotesField].ValueAsLongText);
+			Assert.Equal(2, rdo.Fields.Count);
+			Assert.Null(new Dto.Client().TenancyStatus);                     // field not loaded
+			Assert.Single(new HashSet<Dto.RelationalFieldIcon>
+			{
+				new Dto.RelationalFieldIcon("icon.png", new byte[] { 1, 2 }),
+				new Dto.RelationalFieldIcon("icon.png", new byte[] { 1, 2 }),
+			});
+		}
+
+		[Fact]
 		public void MultiChoiceField_IsFlattenedToIdsAndGuidsForTheWire()
 		{
 			var rdo = Converters.ReadResultSetToResultSet(PatientReadResult()).Results[0].Artifact;

@@ -95,7 +95,7 @@ namespace Backend.Tests
 			Upload(client, scanID, "Report", "report of 20 bytes..");
 			Upload(client, scanID, "Image", "an image");
 			MemoryStream report = (MemoryStream)client.Download(FileOf(client, scanID, "Report")).Value;
-			string imagePath = TempFile("");
+			string imagePath = TempFile("an older and longer image");
 			DownloadResponse image = client.Download(FileOf(client, scanID, "Image"), imagePath);
 			DownloadURLRequest urlRequest = new DownloadURLRequest(client.APIOptions) { BaseURI = _services.Host.Root };
 			string url = client.GetFileFieldDownloadURL(On(urlRequest, urlRequest.Target, scanID, "Image")).URL;
@@ -107,7 +107,7 @@ namespace Backend.Tests
 			UploadRequest missing = new UploadRequest(client.APIOptions);
 			missing.Metadata.FileName = TempFile("") + ".missing";
 
-			Assert.Equal("report of 20 bytes..", System.Text.Encoding.UTF8.GetString(report.ToArray()));
+			Assert.Equal("report of 20 bytes..", new StreamReader(report).ReadToEnd());
 			Assert.Equal("an image", File.ReadAllText(imagePath));
 			Assert.Equal(8, image.Metadata.FileSize);
 			Assert.Equal("an image", offered);

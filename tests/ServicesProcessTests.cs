@@ -120,6 +120,10 @@ namespace Backend.Tests
 			}
 			int appID = installed.OperationArtifactIDs.Single().Value;
 			ResultSet exported = client.ExportApplication(client.APIOptions, new AppExportRequest(appID, exportFile));
+			ProgressEventHandler cancel = e => e.CancelTransfer = true;
+			client.Progress += cancel;
+			ResultSet cancelled = client.ExportApplication(client.APIOptions, new AppExportRequest(appID, Path.Combine(folder, "Cancelled.xml")));
+			client.Progress -= cancel;
 			ResultSet inLibrary = library.InstallLibraryApplication(library.APIOptions, new AppInstallRequest { FullFilePath = appFile });
 			ResultSet notAnApplication = library.InstallLibraryApplication(library.APIOptions, new AppInstallRequest { FullFilePath = agents });
 			ResultSet pushed = library.PushResourceFiles(library.APIOptions, new[] { appGuid, noAppGuid }.Select(guid => new ResourceFileRequest { FullFilePath = agents, FileName = "Tracker.Agents.dll", AppGuid = guid }).ToList());
@@ -128,6 +132,8 @@ namespace Backend.Tests
 			Assert.Equal("Patient Tracker", client.Repositories.RelativityApplication.ReadSingle(appID).Name);
 			Assert.True(exported.Success);
 			Assert.True(XNode.DeepEquals(XElement.Load(appFile), XElement.Load(exportFile)));
+			Assert.False(cancelled.Success);
+			Assert.False(cancelled.Results.Last().Success);
 			Assert.True(inLibrary.Success);
 			Assert.NotEqual(appID, inLibrary.Results.Single().ArtifactID);
 			Assert.False(notAnApplication.Success);

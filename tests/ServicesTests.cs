@@ -47,6 +47,11 @@ namespace Backend.Tests
 			string tokenToken = _services.Client(new TokenCredentials(issuedToken)).Login();
 
 			Assert.Equal(4, new[] { passwordToken, integratedToken, issuedToken, tokenToken }.Where(t => !string.IsNullOrEmpty(t)).Distinct().Count());
+
+			// New credentials clear the token, and the next call signs in with them.
+			byPassword.AuthType = new UsernamePasswordCredentials(ServicesFixture.UserName, ServicesFixture.Password);
+			Assert.True(byPassword.GenerateRelativityAuthenticationToken(byPassword.APIOptions).Success);
+			Assert.False(string.IsNullOrEmpty(byPassword.APIOptions.Token));
 		}
 
 		[Fact]

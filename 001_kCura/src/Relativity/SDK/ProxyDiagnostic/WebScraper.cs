@@ -46,8 +46,7 @@ namespace Relativity.SDK.ProxyDiagnostic
                         WebResponse errorResponse = webEx.Response;
                         if (errorResponse != null)
                         {
-                            // Null if the error page has no title tag.
-                            return WebScraper.GetTitleFromPageStream(errorResponse.GetResponseStream());
+                            return WebScraper.GetTitleFromPageStream(errorResponse.GetResponseStream()) ?? webEx.Message;
                         }
                         return webEx.Message;
                     }

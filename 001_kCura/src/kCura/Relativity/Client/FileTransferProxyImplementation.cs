@@ -316,12 +316,12 @@ namespace kCura.Relativity.Client
 		{
 			try
 			{
-				// The MemoryStream is handed back to the caller on success, so a reader has to
-				// rewind it first.
+				// The MemoryStream is handed back to the caller on success, rewound to its start.
 				Stream outputStream = new MemoryStream();
 				KeyValuePair<DownloadResponse, Stream> response = DownloadToStream(fileRequest, outputStream);
 				if (response.Key != null && response.Value != null)
 				{
+					outputStream.Position = 0;
 					return response;
 				}
 			}
@@ -339,12 +339,14 @@ namespace kCura.Relativity.Client
 			{
 				// FileMode.Create truncates any existing file at outputPath, even when the
 				// download then fails or is cancelled.
-				FileStream fileStream = File.Open(outputPath, FileMode.Create, FileAccess.Write);
-				KeyValuePair<DownloadResponse, Stream> response = DownloadToStream(fileRequest, fileStream);
-				if (response.Key != null && response.Value != null)
+				using (FileStream fileStream = File.Open(outputPath, FileMode.Create, FileAccess.Write))
 				{
-					fileStream.Close();
-					return response.Key;
+					KeyValuePair<DownloadResponse, Stream> response = DownloadToStream(fileRequest, fileStream);
+					if (response.Key != null && response.Value != null)
+					{
+						fileStream.Close();
+						return response.Key;
+					}
 				}
 			}
 			catch (Exception exception)

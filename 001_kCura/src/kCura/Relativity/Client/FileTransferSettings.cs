@@ -7,7 +7,7 @@ namespace kCura.Relativity.Client
 		public FileTransferSettings()
 			: base(
 				"",
-				false,
+				true,
 				Int32.MaxValue,
 				Int32.MaxValue,
 				Int32.MaxValue,

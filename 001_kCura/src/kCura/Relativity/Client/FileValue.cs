@@ -49,12 +49,11 @@ namespace kCura.Relativity.Client
 		}
 
 		/// <summary>
-		/// Uses the reference hash while Equals compares by value, so two equal instances can have
-		/// different hashes. Keep this in mind before using it as a dictionary key.
+		/// Built from the path, which equal instances share.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return this.Path == null ? 0 : this.Path.GetHashCode();
 		}
 
 		public override bool Equals(object obj)

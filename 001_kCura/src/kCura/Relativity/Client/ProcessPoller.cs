@@ -91,7 +91,7 @@ namespace kCura.Relativity.Client
 
 		private ProcessInformation WaitUntilProcessIsRunning(ProcessInformation processInformation)
 		{
-			while (processInformation.State == ProcessStateValue.Idle)
+			while (processInformation.State == ProcessStateValue.Idle && !this.StopPolling)
 			{
 				this._accumulatedTimeTaken += MinPollingInterval;
 				Thread.Sleep(TimeSpan.FromMilliseconds(MinPollingInterval));

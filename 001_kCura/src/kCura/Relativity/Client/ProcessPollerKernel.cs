@@ -136,7 +136,7 @@ namespace kCura.Relativity.Client
 
 		private ProcessInformation WaitUntilProcessIsRunning(ProcessInformation processInformation)
 		{
-			while (processInformation.State == ProcessStateValue.Idle)
+			while (processInformation.State == ProcessStateValue.Idle && !this.StopPolling)
 			{
 				// Time spent waiting in Idle counts toward the total, so a slow start lengthens
 				// the first adaptive interval.

@@ -46,6 +46,7 @@ namespace kCura.Relativity.Client
 			_defaultMaxReceivedMessageSize = 104857600;
 			_defaultMaxStringContentLength = 104857600;
 			_defaultSendTimeout = new TimeSpan(0, 10, 0);
+			CertificateValidation = true;
 		}
 
 		internal ProxySettings(

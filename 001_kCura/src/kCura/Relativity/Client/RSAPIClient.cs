@@ -67,7 +67,7 @@ namespace kCura.Relativity.Client
 		{
 			EndpointUri = endpointUri;
 			_authType = authType;
-			_rsapiClientSettings = new RSAPIClientSettings { CertificateFindValue = string.Empty, CertificateValidation = false };
+			_rsapiClientSettings = new RSAPIClientSettings { CertificateFindValue = string.Empty, CertificateValidation = true };
 
 			_schemeAndAuthType = new SchemeAndAuthType(endpointUri.Scheme, authType);
 
@@ -219,8 +219,7 @@ namespace kCura.Relativity.Client
         {
             get
             {
-                // Once a token has been seen the flag stays set. Clearing the token through
-                // AuthType does not reset it, so implicit login is not repeated after that.
+                // Once a token has been seen the flag stays set until AuthType is set again.
                 if (!_isLoggedIn)
                 {
                     _isLoggedIn = !string.IsNullOrWhiteSpace(this.APIOptions.Token);
@@ -242,9 +241,8 @@ namespace kCura.Relativity.Client
 			}
 			set
 			{
-				// Clearing the token forces a new login only when the logged-in flag has not yet
-				// latched.
 				this.APIOptions.Token = "";
+				_isLoggedIn = false;
 				_authType = value;
 				_schemeAndAuthType = new SchemeAndAuthType(EndpointUri.Scheme, _authType);
 			}
@@ -1175,6 +1173,7 @@ namespace kCura.Relativity.Client
 				{
 					throw;
 				}
+				response.Success = false;
 				response.Message = ex.Message;
 				response.Results.Add(CreateErrorResult(string.Format(_DEFAULT_APPLICATION_DOWNLOAD_FAILED_FORMATTER, ex.Message)));
 				return response;
@@ -1182,8 +1181,9 @@ namespace kCura.Relativity.Client
 
 			if (downResp == null)
 			{
+				response.Success = false;
 				response.Message = "An unknown error occurred during download.";
-				response.Results.Add(CreateErrorResult(string.Format(_DEFAULT_APPLICATION_DOWNLOAD_FAILED_FORMATTER, _fileTransferFailureException.Message)));
+				response.Results.Add(CreateErrorResult(string.Format(_DEFAULT_APPLICATION_DOWNLOAD_FAILED_FORMATTER, _fileTransferFailureException == null ? response.Message : _fileTransferFailureException.Message)));
 				return response;
 			}
 
@@ -1239,12 +1239,12 @@ namespace kCura.Relativity.Client
 			{
 				ValidateLoginState(fileRequest);
 
-				// The MemoryStream is handed back to the caller unclosed, positioned at its end
-				// after writing.
+				// The MemoryStream is handed back to the caller unclosed, rewound to its start.
 				var outputStream = new MemoryStream();
 				KeyValuePair<DownloadResponse, Stream> returnValue = DownloadToStream(fileRequest, outputStream);
 				if (returnValue.Key != null && returnValue.Value != null)
 				{
+					outputStream.Position = 0;
 					return returnValue;
 				}
 			}
@@ -1268,10 +1268,9 @@ namespace kCura.Relativity.Client
 			{
 				ValidateLoginState(fileRequest);
 
-				// OpenOrCreate does not truncate, so a shorter download into an existing file
-				// leaves that file's old trailing bytes. The stream is closed only on the success
-				// path.
-				FileStream outputStream = File.Open(outputPath, FileMode.OpenOrCreate, FileAccess.Write);
+				// Create truncates an existing file, so no old trailing bytes remain. The stream is
+				// closed only on the success path.
+				FileStream outputStream = File.Open(outputPath, FileMode.Create, FileAccess.Write);
 				KeyValuePair<DownloadResponse, Stream> returnValue = DownloadToStream(fileRequest, outputStream);
 				if (returnValue.Key != null && returnValue.Value != null)
 				{

@@ -670,6 +670,12 @@ namespace kCura.Relativity.Client
 		{
 			if (_channel != null)
 			{
+				// The pool must not hand the closed factory to a later Use.
+				foreach (var pooled in _channelPool.Where(p => p.Value == _channel).ToList())
+				{
+					ChannelFactory<T> removed;
+					_channelPool.TryRemove(pooled.Key, out removed);
+				}
 				try
 				{
 					_channel.Close();

@@ -56,12 +56,12 @@ namespace kCura.Relativity.Client
 
 		public static bool operator ==(SchemeAndAuthType m1, SchemeAndAuthType m2)
 		{
-			return m1.Equals(m2);
+			return Equals(m1, m2);
 		}
 
 		public static bool operator !=(SchemeAndAuthType m1, SchemeAndAuthType m2)
 		{
-			return !m1.Equals(m2);
+			return !Equals(m1, m2);
 		}
 
 		public override string ToString()

@@ -36,14 +36,12 @@ namespace kCura.Relativity.Client
 
 		static public bool operator ==(UriAndAuthType m1, UriAndAuthType m2)
 		{
-			// Throws NullReferenceException when the left operand is null, so compare against null
-			// with ReferenceEquals.
-			return m1.Equals(m2);
+			return Equals(m1, m2);
 		}
 
 		static public bool operator !=(UriAndAuthType m1, UriAndAuthType m2)
 		{
-			return !m1.Equals(m2);
+			return !Equals(m1, m2);
 		}
 
 		public override string ToString()

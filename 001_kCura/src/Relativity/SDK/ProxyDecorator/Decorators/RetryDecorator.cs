@@ -329,6 +329,13 @@ namespace Relativity.SDK.ProxyDecorator.Decorators
             {
                 this._inner = value;
                 this.WireUpEvents();
+                // A rebuilt client also gets the process events that this decorator's subscribers
+                // wait for.
+                if (this.ProcessComplete != null) { this.WireUpRetryProcessCompleteEvent(); }
+                if (this.ProcessCompleteWithError != null) { this.WireUpRetryProcessCompleteWithErrorEvent(); }
+                if (this.ProcessProgress != null) { this.WireUpRetryProcessProgressEvent(); }
+                if (this.ProcessFailure != null) { this.WireUpRetryProcessFailureEvent(); }
+                if (this.ProcessCancelled != null) { this.WireUpRetryProcessCancelledEvent(); }
             }
         }
 
@@ -363,7 +370,8 @@ namespace Relativity.SDK.ProxyDecorator.Decorators
         
         /// <summary>
         /// Only the file transfer and service operation events are attached automatically. Process
-        /// events are attached through the internal WireUpRetry and UnWireRetry methods.
+        /// events are attached through the internal WireUpRetry and UnWireRetry methods, and again
+        /// by the Inner setter on a rebuilt client.
         /// </summary>
         private void WireUpEvents()
         {

@@ -381,9 +381,9 @@ namespace kCura.Relativity.Client.DTOs
 		{
 			get
 			{
-				// Throws InvalidOperationException if two fields share the Guid, and
-				// NullReferenceException if a field's Guids list is null.
-				var field = Fields.SingleOrDefault(f => f.Guids.Contains(fieldGuid));
+				// Throws InvalidOperationException if two fields share the Guid. A field whose Guids
+				// list is null never matches.
+				var field = Fields.SingleOrDefault(f => f.Guids != null && f.Guids.Contains(fieldGuid));
 				if (field == null)
 					throw new FieldNotFoundException(
 						String.Format("A field with GUID '{0}' is not present in this artifact's field collection.", fieldGuid),
@@ -393,7 +393,7 @@ namespace kCura.Relativity.Client.DTOs
 			}
 			set
 			{
-				Fields.RemoveAll(f => f.Guids.Contains(fieldGuid));
+				Fields.RemoveAll(f => f.Guids != null && f.Guids.Contains(fieldGuid));
 				Fields.Add(value);
 			}
 		}

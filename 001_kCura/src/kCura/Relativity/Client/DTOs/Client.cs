@@ -108,7 +108,7 @@ namespace kCura.Relativity.Client.DTOs
 		}
 
 		[Field("Client Domain Status", FieldType.YesNo)]
-		public Boolean TenancyStatus
+		public Boolean? TenancyStatus
 		{
 			get
 			{
@@ -119,9 +119,7 @@ namespace kCura.Relativity.Client.DTOs
 					catch (FieldNotFoundException)
 					{}
 				}
-				// If the local copy is still null here, reading Value throws
-				// InvalidOperationException.
-				return _tenancyStatus.Value;
+				return _tenancyStatus;
 			}
 		}
 

@@ -459,9 +459,9 @@ namespace kCura.Relativity.Client.DTOs
 		{
 			get
 			{
-				// Calls ToString on the raw value instead of a typed accessor, so a null value
-				// throws NullReferenceException. The other Name getters return null in that case.
-				return this["Name"].Value.ToString();
+				// Calls ToString on the raw value instead of a typed accessor; a null value gives
+				// null, as the other Name getters do.
+				return this["Name"].Value?.ToString();
 			}
 			set
 			{

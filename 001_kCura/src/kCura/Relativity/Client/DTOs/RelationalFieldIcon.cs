@@ -25,9 +25,8 @@ namespace kCura.Relativity.Client.DTOs
 
         public override int GetHashCode()
         {
-            // The hash is reference-based while Equals compares content, so equal icons can hash
-            // differently in dictionaries and sets.
-            return base.GetHashCode();
+            // Built from the path, which equal icons share.
+            return this.Path == null ? 0 : this.Path.GetHashCode();
         }
 
         public override bool Equals(object obj)
