@@ -45,6 +45,19 @@ namespace Backend.Tests
 			Assert.Null(fields[9999]);
 			Assert.Null(fields["Missing"]);
 			Assert.Null(fields[Guid.NewGuid().ToString()]);
+			Assert.Equal(2, fields.Count);                                  // those enumerated: by ArtifactID
+			Assert.Equal(2, fields.Cast<Field>().Count());
+
+			// Not yet saved (ArtifactID 0): held under its name and GUID, counted once.
+			var north = new Choice(1, "North", false, null);
+			var unsaved = new FieldCollection();
+			unsaved.Add(new Field(0, "Ward", "Ward", 5, 77, 0, false, true, new FieldValue(north), new List<Guid> { StatusGuid }));
+			Assert.Equal(1, unsaved.Count);
+			Assert.Same(unsaved["Ward"], Assert.Single(unsaved.Cast<Field>()));
+			Assert.False(north.IsSelected);
+			north.IsSelected = true;
+			north.IsSelected = false;
+			Assert.False(north.IsSelected);
 		}
 
 		// ---- pre-save handler ---------------------------------------------------------------

@@ -66,7 +66,7 @@ namespace kCura.EventHandler
             }
             set
             {
-                this._selected = true;
+                this._selected = value;
             }
         }
 
@@ -116,7 +116,7 @@ namespace kCura.EventHandler
         /// <param name="subChoices">Collection of any subchoices if the choice has subchoices.</param>
         public Choice(int artifactID, string name, bool selected, ChoiceCollection subChoices)
         {
-            this._selected = true;
+            this._selected = selected;
             this._artifactID = artifactID;
             // The name is stored unchanged, and ChoiceCollection later uses it as a case-sensitive
             // dictionary key, so a null name makes adding the choice there fail.

@@ -17,13 +17,16 @@ namespace kCura.EventHandler
 			SHA1CryptoServiceProvider sha1 = new SHA1CryptoServiceProvider();
 			try {
 				byte[] b = sha1.ComputeHash(stream);
-				// The stream is closed after hashing; on any failure the method returns an empty
-				// string instead of throwing.
+				// The stream is closed after hashing, and on failure too; on any failure the
+				// method returns an empty string instead of throwing.
 				stream.Close();
 				return BitConverter.ToString(b).Replace("-", "").ToUpper(CultureInfo.CurrentUICulture);
 			}
 			catch (Exception) {
 				return string.Empty;
+			}
+			finally {
+				stream.Close();
 			}
 		}
 

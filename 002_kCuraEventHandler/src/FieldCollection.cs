@@ -3,6 +3,7 @@ namespace kCura.EventHandler
 	using System;
 	using System.Collections;
 	using System.Collections.Generic;
+	using System.Linq;
 	using Microsoft.VisualBasic.CompilerServices;
 	[Serializable]
 	public class FieldCollection : System.Collections.ICollection
@@ -87,19 +88,21 @@ namespace kCura.EventHandler
 			if (_hashTableArtifactID.Count > 0) {
 				return (IEnumerator)_hashTableArtifactID.Values.GetEnumerator();
 			} else {
-				return (IEnumerator)_hashTableUniqueName.Values.GetEnumerator();
+				// A field is held under its name and each of its GUIDs, but enumerated once.
+				return (IEnumerator)_hashTableUniqueName.Values.Distinct().GetEnumerator();
 			}
 		}
 		/// <exclude/>
 		public void CopyTo(Array array, int index)
 		{
-			_hashTableArtifactID.Values.CopyTo((Field[])array, index);
+			foreach (Field field in this)
+				array.SetValue(field, index++);
 		}
 		/// <exclude/>
 		public int Count
 		{
 			get { 
-				return Math.Max(_hashTableArtifactID.Count, _hashTableUniqueName.Count);
+				return _hashTableArtifactID.Count > 0 ? _hashTableArtifactID.Count : _hashTableUniqueName.Values.Distinct().Count();
 			}
 		}
 		/// <exclude/>
