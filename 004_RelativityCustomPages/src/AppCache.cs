@@ -95,7 +95,7 @@ namespace Relativity.CustomPages
                 SqlParameter parameter = new SqlParameter("@AppArtifactID", SqlDbType.Int) { Value = appArtifactID };
                 DataTable data = context.ExecuteSqlStatementAsDataTable(query, new List<SqlParameter> { parameter });
 
-                if (data.Rows[0][0] != null)
+                if (data.Rows.Count > 0 && data.Rows[0][0] != null)
                 {
                     serverName = Convert.ToString(data.Rows[0][0]);
                 }

@@ -8,14 +8,14 @@ namespace Relativity.CustomPages
         // Name of Relativity Session cookie
         internal const string RELATIVITY_COOKIE_NAME = "ASP.NET_SessionId";
 
-        // URL path to redirect to if the session doesn't authenticate
+        // URL path to redirect to if the session doesn't authenticate, on the request's own host
         internal static string RedirectPath
         {
             get
             {
                 if (_redirectPath == null)
                 {
-                    _redirectPath = GetRedirectPath(HttpContext.Current.Request.Url);
+                    return GetRedirectPath(HttpContext.Current.Request.Url);
                 }
                 return _redirectPath;
             }

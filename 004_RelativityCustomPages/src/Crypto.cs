@@ -27,6 +27,11 @@ namespace Relativity.CustomPages
 			{
 				return "";
 			}
+			finally
+			{
+				// Clean up on failure too
+				stream.Close();
+			}
 		} // end function GenerateHashForStream
 
 		// Hash a string using the given encoding type
