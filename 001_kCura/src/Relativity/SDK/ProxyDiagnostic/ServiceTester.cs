@@ -115,7 +115,7 @@ namespace Relativity.SDK.ProxyDiagnostic
             {
                 if (TestsAborted != null)
                 {
-                    this.TestsAborted(null, ex);
+                    this.TestsAborted(this, ex);
                 }
             }
         }

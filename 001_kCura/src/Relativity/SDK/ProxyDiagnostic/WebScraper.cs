@@ -34,9 +34,9 @@ namespace Relativity.SDK.ProxyDiagnostic
                 var mexAddress = String.Format("{0}/{1}", pageAddress, WebScraper.MEX);
                 if (pageAddress.StartsWith(HTTP))
                 {
-                    WebRequest webRequest = WebRequest.Create(mexAddress);
                     try
                     {
+                        WebRequest webRequest = WebRequest.Create(mexAddress);
                         using (var response = webRequest.GetResponse())
                         {
                         }

@@ -363,6 +363,7 @@ namespace kCura.Relativity.Client
 		/// </summary>
 		public void Upload(UploadRequest uploadRequest)
 		{
+			Stream inputStream = null;
 			try
 			{
 				if (uploadRequest.ChunkSize == null)
@@ -372,7 +373,7 @@ namespace kCura.Relativity.Client
 
 				// The file is opened before BeginUpload, so a missing file fails before any server
 				// session is created.
-				Stream inputStream = File.OpenRead(uploadRequest.Metadata.FileName);
+				inputStream = File.OpenRead(uploadRequest.Metadata.FileName);
 
 				UploadSessionInfo uploadSessionInfo = _service.BeginUpload(uploadRequest);
 				string sessionID = uploadSessionInfo.SessionId;
@@ -475,6 +476,7 @@ namespace kCura.Relativity.Client
 
 			catch (Exception exception)
 			{
+				inputStream?.Close();
 				Failure?.Invoke(new FailureEventArgs(exception, uploadRequest.Target));
 			}
 		}
@@ -485,6 +487,7 @@ namespace kCura.Relativity.Client
 		/// </summary>
 		public string UploadApplication(UploadRequest uploadRequest)
 		{
+			Stream inputStream = null;
 			try
 			{
 				// A WorkspaceId of -1 marks the upload as belonging to the EDDS application before
@@ -499,7 +502,7 @@ namespace kCura.Relativity.Client
 					uploadRequest.ChunkSize = long.MaxValue;
 				}
 
-				Stream inputStream = File.OpenRead(uploadRequest.Metadata.FileName);
+				inputStream = File.OpenRead(uploadRequest.Metadata.FileName);
 
 				UploadSessionInfo uploadSessionInfo = this._service.BeginDocumentUpload(uploadRequest);
 				string sessionID = uploadSessionInfo.SessionId;
@@ -582,6 +585,7 @@ namespace kCura.Relativity.Client
 
 			catch (Exception exception)
 			{
+				inputStream?.Close();
 				Failure?.Invoke(new FailureEventArgs(exception, uploadRequest.Target));
 			}
 
@@ -594,6 +598,7 @@ namespace kCura.Relativity.Client
 		/// </summary>
 		public Tuple<string,string> UploadDocument(UploadRequest uploadRequest)
 		{
+			Stream inputStream = null;
 			try
 			{
 				if (uploadRequest.ChunkSize == null)
@@ -601,7 +606,7 @@ namespace kCura.Relativity.Client
 					uploadRequest.ChunkSize = long.MaxValue;
 				}
 
-				Stream inputStream = File.OpenRead(uploadRequest.Metadata.FileName);
+				inputStream = File.OpenRead(uploadRequest.Metadata.FileName);
 
 				UploadSessionInfo uploadSessionInfo = this._service.BeginDocumentUpload(uploadRequest);
 				string sessionID = uploadSessionInfo.SessionId;
@@ -682,6 +687,7 @@ namespace kCura.Relativity.Client
 
 			catch (Exception exception)
 			{
+				inputStream?.Close();
 				Failure?.Invoke(new FailureEventArgs(exception, uploadRequest.Target));
 			}
 

@@ -1250,9 +1250,9 @@ namespace kCura.Relativity.Client
 			}
 			catch (Exception ex)
 			{
-				// An exception already recorded by DownloadToStream is rethrown as is, so Failure
-				// is not raised a second time.
-				if (_fileTransferFailureException != null)
+				// The exception that DownloadToStream recorded for this call is rethrown as is, so
+				// Failure is not raised a second time.
+				if (_fileTransferFailureException == ex)
 				{
 					throw _fileTransferFailureException;
 				}
@@ -1264,13 +1264,14 @@ namespace kCura.Relativity.Client
 
 		public DownloadResponse Download(FileRequest fileRequest, string outputPath)
 		{
+			FileStream outputStream = null;
 			try
 			{
 				ValidateLoginState(fileRequest);
 
 				// Create truncates an existing file, so no old trailing bytes remain. The stream is
-				// closed only on the success path.
-				FileStream outputStream = File.Open(outputPath, FileMode.Create, FileAccess.Write);
+				// closed on success and on failure.
+				outputStream = File.Open(outputPath, FileMode.Create, FileAccess.Write);
 				KeyValuePair<DownloadResponse, Stream> returnValue = DownloadToStream(fileRequest, outputStream);
 				if (returnValue.Key != null && returnValue.Value != null)
 				{
@@ -1280,7 +1281,11 @@ namespace kCura.Relativity.Client
 			}
 			catch (Exception ex)
 			{
-				if (_fileTransferFailureException != null)
+				if (outputStream != null)
+				{
+					outputStream.Close();
+				}
+				if (_fileTransferFailureException == ex)
 				{
 					throw _fileTransferFailureException;
 				}
@@ -1292,6 +1297,7 @@ namespace kCura.Relativity.Client
 
 		public void Upload(UploadRequest uploadRequest)
 			{
+				FileStream inputStream = null;
 				try
 				{
 				ValidateLoginState(uploadRequest);
@@ -1300,7 +1306,7 @@ namespace kCura.Relativity.Client
 				{
 					uploadRequest.ChunkSize = Int64.MaxValue;
 				}
-				var inputStream = File.OpenRead(uploadRequest.Metadata.FileName);
+				inputStream = File.OpenRead(uploadRequest.Metadata.FileName);
 				UploadSessionInfo sessionInfo = null;
 				FileTransferKernelProxy proxy = ((FileTransferKernelProxy)this[SvcType.FileTransfer]);
 				proxy.Use(
@@ -1483,6 +1489,10 @@ namespace kCura.Relativity.Client
 			}
 				catch (Exception ex)
 				{
+					if (inputStream != null)
+					{
+						inputStream.Close();
+					}
 					// The failure is recorded in _fileTransferFailureException and the Failure
 					// event is raised before rethrowing, so callers that inspect that field see
 					// the cause.
@@ -2034,6 +2044,7 @@ namespace kCura.Relativity.Client
 
 		private string UploadApplication(UploadRequest uploadRequest)
 		{
+			FileStream inputStream = null;
 			try
 			{
 				// WorkspaceId -1 marks the application library rather than a workspace, so the
@@ -2047,7 +2058,7 @@ namespace kCura.Relativity.Client
 				{
 					uploadRequest.ChunkSize = Int64.MaxValue;
 				}
-				var inputStream = File.OpenRead(uploadRequest.Metadata.FileName);
+				inputStream = File.OpenRead(uploadRequest.Metadata.FileName);
 				UploadSessionInfo sessionInfo = null;
 				FileTransferKernelProxy proxy = ((FileTransferKernelProxy)this[SvcType.FileTransfer]);
 
@@ -2189,6 +2200,10 @@ namespace kCura.Relativity.Client
 			}
 			catch (Exception ex)
 			{
+				if (inputStream != null)
+				{
+					inputStream.Close();
+				}
 				HandleFileTransferProxyFailure(new FailureEventArgs(ex, uploadRequest.Target));
 				throw;
 			}
@@ -2196,13 +2211,14 @@ namespace kCura.Relativity.Client
 
 		private Tuple<string, string> UploadDocument(UploadRequest uploadRequest)
 		{
+			FileStream inputStream = null;
 			try
 			{
 				if (!uploadRequest.ChunkSize.HasValue)
 				{
 					uploadRequest.ChunkSize = Int64.MaxValue;
 				}
-				var inputStream = File.OpenRead(uploadRequest.Metadata.FileName);
+				inputStream = File.OpenRead(uploadRequest.Metadata.FileName);
 				UploadSessionInfo sessionInfo = null;
 				FileTransferKernelProxy proxy = ((FileTransferKernelProxy)this[SvcType.FileTransfer]);
 
@@ -2344,6 +2360,10 @@ namespace kCura.Relativity.Client
 			}
 			catch (Exception ex)
 			{
+				if (inputStream != null)
+				{
+					inputStream.Close();
+				}
 				HandleFileTransferProxyFailure(new FailureEventArgs(ex, uploadRequest.Target));
 				throw;
 			}

@@ -10,6 +10,7 @@ using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
 using System.ServiceModel.Security;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Xml;
 
 #endregion
@@ -460,7 +461,8 @@ namespace kCura.Relativity.Client
 
 				if (_serverConfigurationHashOnClient == null)
 				{
-					_serverConfigurationHashOnClient = new ConcurrentDictionary<Uri, int?>();
+					// Only the first of concurrent replies sets it, so no cached hash is lost.
+					Interlocked.CompareExchange(ref _serverConfigurationHashOnClient, new ConcurrentDictionary<Uri, int?>(), null);
 				}
 
 				int? configurationHashOnClient;

@@ -80,8 +80,8 @@ namespace Relativity.SDK.ProxyDiagnostic.ServiceTests
 				/// <returns><see cref="TestResult"/></returns>
 				private TestResult Run(string server, EndpointType endpointType, string username, string password, string certificateFindValue)
 				{
-					// If the collection exception holds no entry for this endpoint type, result
-					// stays null and the caller receives null.
+					// If the collection exception holds no entry for this endpoint type, the
+					// exception itself is the failure.
 					TestResult result = null;
 
 					try
@@ -105,6 +105,10 @@ namespace Relativity.SDK.ProxyDiagnostic.ServiceTests
 									break;
 								}
 							}
+						}
+						if (result == null)
+						{
+							result = new TestResult(endpointType, new List<ServiceOperationFailedEventArgs>(), ex);
 						}
 					}
 					catch (Exception ex)

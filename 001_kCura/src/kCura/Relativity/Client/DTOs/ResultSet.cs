@@ -49,9 +49,7 @@ namespace kCura.Relativity.Client.DTOs
                 _success = true;
             }
 
-            // Throws if Results was set to null, because the null check above does not guard this
-            // loop.
-            foreach (var item in Results)
+            foreach (var item in Results ?? new List<Result<T>>())
             {
                 // A single failed result makes the whole set fail, and the break stops the scan at
                 // the first failure.
