@@ -17,9 +17,8 @@ namespace kCura.EventHandler
 			SHA1CryptoServiceProvider sha1 = new SHA1CryptoServiceProvider();
 			try {
 				byte[] b = sha1.ComputeHash(stream);
-				// The stream is closed after hashing, and on failure too; on any failure the
-				// method returns an empty string instead of throwing.
-				stream.Close();
+				// The stream is closed after hashing, whether it succeeds or not; on any failure
+				// the method returns an empty string instead of throwing.
 				return BitConverter.ToString(b).Replace("-", "").ToUpper(CultureInfo.CurrentUICulture);
 			}
 			catch (Exception) {

@@ -18,9 +18,6 @@ namespace Relativity.CustomPages
 			{
 				byte[] sha1Hash = sha1Provider.ComputeHash(stream);
 
-				// Clean up
-				stream.Close();
-
 				return BitConverter.ToString(sha1Hash).Replace("-", "").ToUpper(CultureInfo.CurrentUICulture);
 			}
 			catch (Exception)
@@ -29,7 +26,7 @@ namespace Relativity.CustomPages
 			}
 			finally
 			{
-				// Clean up on failure too
+				// Clean up
 				stream.Close();
 			}
 		} // end function GenerateHashForStream

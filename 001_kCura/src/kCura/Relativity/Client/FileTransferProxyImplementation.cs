@@ -344,7 +344,6 @@ namespace kCura.Relativity.Client
 					KeyValuePair<DownloadResponse, Stream> response = DownloadToStream(fileRequest, fileStream);
 					if (response.Key != null && response.Value != null)
 					{
-						fileStream.Close();
 						return response.Key;
 					}
 				}

@@ -49,7 +49,7 @@ namespace kCura.Relativity.Client.DTOs
                 _success = true;
             }
 
-            foreach (var item in Results ?? new List<Result<T>>())
+            foreach (var item in Results ?? Enumerable.Empty<Result<T>>())
             {
                 // A single failed result makes the whole set fail, and the break stops the scan at
                 // the first failure.
