@@ -46,7 +46,10 @@ namespace Relativity.SDK.ProxyDiagnostic
                         WebResponse errorResponse = webEx.Response;
                         if (errorResponse != null)
                         {
-                            return WebScraper.GetTitleFromPageStream(errorResponse.GetResponseStream()) ?? webEx.Message;
+                            using (errorResponse)
+                            {
+                                return WebScraper.GetTitleFromPageStream(errorResponse.GetResponseStream()) ?? webEx.Message;
+                            }
                         }
                         return webEx.Message;
                     }

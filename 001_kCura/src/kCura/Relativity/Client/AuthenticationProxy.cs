@@ -29,6 +29,7 @@ namespace kCura.Relativity.Client
         private const string AUTHENTICATION_HTTPS_SVC = "Authentication.svc";
         private const string AUTHENTICATION_NET_FORMS_SVC = "AuthenticationnetNamedPipe_Forms_I";
         private const string AUTHENTICATION_NET_WINAUTH_SVC = "AuthenticationNetTCPWinAuth.svc";
+        private const string AUTHENTICATION_NETTCP_FORMS_SVC = "AuthenticationNetTCPForms.svc";
 
         //winauth
         private const string AUTHENTICATION_SVC = "AuthenticationWinAuth.svc";
@@ -150,12 +151,9 @@ namespace kCura.Relativity.Client
             get { return AUTHENTICATION_NETNAMEDPIPE_FORMS; }
         }
 
-        /// <summary>
-        /// User/password TCP reuses the HTTP forms service file rather than a net-specific one.
-        /// </summary>
         protected internal override string T_USERPASS_NETTCP_SVC
         {
-            get { return AUTHENTICATION_FORMS_SVC; }
+            get { return AUTHENTICATION_NETTCP_FORMS_SVC; }
         }
 
         protected internal override string T_USERPASS_NETTCP

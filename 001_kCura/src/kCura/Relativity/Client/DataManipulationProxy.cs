@@ -17,13 +17,13 @@ namespace kCura.Relativity.Client
 		#region Private Fields
 
 		/// <summary>
-		/// Named-pipe and TCP Windows sign-in share DataManipulationNetWinAuth.svc. User/password
-		/// TCP reuses the HTTP forms file, so only named pipe uses DataManipulationNetForms.svc.
+		/// Named-pipe and TCP Windows sign-in share DataManipulationNetWinAuth.svc.
 		/// </summary>
 		private const string DATAMANIPULATION_FORMS_SVC = "DataManipulationForms.svc";
 		private const string DATAMANIPULATION_HTTP_WINAUTH_SVC = "DataManipulationWinAuthHTTP.Svc";
 		private const string DATAMANIPULATION_HTTPS_SVC = "DataManipulation.svc";
 		private const string DATAMANIPULATION_NET_FORMS_SVC = "DataManipulationNetForms.svc";
+		private const string DATAMANIPULATION_NETTCP_FORMS_SVC = "DataManipulationNetTCPForms.svc";
 		private const string DATAMANIPULATION_NET_WINAUTH_SVC = "DataManipulationNetWinAuth.svc"; //for net namedpipe and net tcp
 
 		//endpoints
@@ -139,7 +139,7 @@ namespace kCura.Relativity.Client
 
 		protected internal override string T_USERPASS_NETTCP_SVC
 		{
-			get { return DATAMANIPULATION_FORMS_SVC; }
+			get { return DATAMANIPULATION_NETTCP_FORMS_SVC; }
 		}
 
 		protected internal override string T_USERPASS_NETTCP

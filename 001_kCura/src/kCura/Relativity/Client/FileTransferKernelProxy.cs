@@ -25,9 +25,9 @@ namespace kCura.Relativity.Client
 		private const string FILETRANSFER_HTTP_WINAUTH_SVC = "FileTransferWinAuthHTTP.Svc";
 		private const string FILETRANSFER_HTTPS_SVC = "FileTransfer.svc";
 		private const string FILETRANSFER_NET_FORMS_SVC = "FileTransferNetForms.svc";
+		private const string FILETRANSFER_NETTCP_FORMS_SVC = "FileTransferNetTCPForms.svc";
 		/// <summary>
-		/// Named pipe and TCP with Windows sign-in share this file, while user/password TCP uses
-		/// FILETRANSFER_FORMS_SVC instead of FILETRANSFER_NET_FORMS_SVC.
+		/// Named pipe and TCP with Windows sign-in share this file.
 		/// </summary>
 		private const string FILETRANSFER_NET_WINAUTH_SVC = "FileTransferNetWinAuth.svc"; //for net namedpipe and net tcp
 		//endpoints
@@ -137,7 +137,7 @@ namespace kCura.Relativity.Client
 
 		protected internal override string T_USERPASS_NETTCP_SVC
 		{
-			get { return FILETRANSFER_FORMS_SVC; }
+			get { return FILETRANSFER_NETTCP_FORMS_SVC; }
 		}
 
 		protected internal override string T_USERPASS_NETTCP

@@ -24,6 +24,7 @@ namespace kCura.Relativity.Client
         private const string SETEXECUTOR_HTTP_WINAUTH_SVC = "SetExecutorWinAuthHTTP.Svc";
         private const string SETEXECUTOR_HTTPS_SVC = "SetExecutor.svc";
         private const string SETEXECUTOR_NET_FORMS_SVC = "SetExecutorNetForms.svc";
+        private const string SETEXECUTOR_NETTCP_FORMS_SVC = "SetExecutorNetTCPForms.svc";
         private const string SETEXECUTOR_NET_WINAUTH_SVC = "SetExecutorNetWinAuth.svc";
 
         /// <summary>
@@ -163,13 +164,9 @@ namespace kCura.Relativity.Client
 
 		#region /// NET TCP Username & Password ///
 
-		/// <summary>
-		/// Shares SETEXECUTOR_FORMS_SVC with T_USERPASS_HTTP_SVC, so editing that constant moves
-		/// both the HTTP and the TCP username-password endpoints.
-		/// </summary>
 		protected internal override string T_USERPASS_NETTCP_SVC 
 		{			
-			get { return SETEXECUTOR_FORMS_SVC; }
+			get { return SETEXECUTOR_NETTCP_FORMS_SVC; }
         }
 
         protected internal override string T_USERPASS_NETTCP

@@ -17,14 +17,14 @@ namespace kCura.Relativity.Client
         #region /// Constants ///
 
         /// <summary>
-        /// Five .svc names serve eight .svc overrides. WorkspaceManager.svc answers HTTPS for both
-        /// logins, the net WinAuth file serves pipe and TCP, and the forms file serves HTTP and TCP
-        /// username logins.
+        /// Six .svc names serve eight .svc overrides. WorkspaceManager.svc answers HTTPS for both
+        /// logins and the net WinAuth file serves pipe and TCP.
         /// </summary>
         private const string WORKSPACE_FORMS_SVC = "WorkspaceManagerForms.svc";
         private const string WORKSPACE_HTTP_WINAUTH_SVC = "WorkspaceManagerWinAuthHTTP.Svc";
         private const string WORKSPACE_HTTPS_SVC = "WorkspaceManager.svc";
         private const string WORKSPACE_NET_FORMS_SVC = "WorkspaceManagerNetForms.svc";
+        private const string WORKSPACE_NETTCP_FORMS_SVC = "WorkspaceManagerNetTCPForms.svc";
         private const string WORKSPACE_NET_WINAUTH_SVC = "WorkspaceManagerNetWinAuth.svc";
 
         /// <summary>
@@ -180,12 +180,9 @@ namespace kCura.Relativity.Client
 
 		#region /// NET TCP Username & Password ///
 
-		/// <summary>
-		/// Returns the plain forms .svc, the same one T_USERPASS_HTTP_SVC returns.
-		/// </summary>
 		protected internal override string T_USERPASS_NETTCP_SVC 
 		{			
-			get { return WORKSPACE_FORMS_SVC; }
+			get { return WORKSPACE_NETTCP_FORMS_SVC; }
         }
 
         protected internal override string T_USERPASS_NETTCP

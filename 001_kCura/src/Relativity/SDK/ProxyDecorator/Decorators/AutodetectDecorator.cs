@@ -301,8 +301,7 @@ namespace Relativity.SDK.ProxyDecorator.Decorators
         }
 
         /// <summary>
-        /// Disposes only the validated Inner. Candidates replaced during detection are not reached
-        /// from here.
+        /// Disposes the validated Inner. Candidates that failed detection were disposed then.
         /// </summary>
         public void Dispose()
         {
@@ -373,7 +372,7 @@ namespace Relativity.SDK.ProxyDecorator.Decorators
                 }
 
                 // {0} is the Scheme value's string form and {1} is host plus path and query. Each
-                // attempt replaces Inner, and earlier candidates are dropped, not disposed.
+                // attempt replaces Inner; a candidate that fails is disposed first.
                 Inner = _buildRSAPIClient(new Uri(string.Format("{0}://{1}", keyValuePair.Key, remainingUrl)), _authType, _rsapiClientSettings);
                 // Only Success decides the outcome. On failure, Message is kept under this scheme
                 // for the exception.
@@ -384,6 +383,7 @@ namespace Relativity.SDK.ProxyDecorator.Decorators
                     break;
                 }
 
+                Inner.Dispose();
                 AddEndpointExceptions(keyValuePair.Key, keyValuePair.Value, operationResult.Message, endpointExceptions);
             }
 

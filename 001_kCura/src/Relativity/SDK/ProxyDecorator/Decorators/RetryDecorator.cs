@@ -327,6 +327,8 @@ namespace Relativity.SDK.ProxyDecorator.Decorators
             }
             private set
             {
+                // The client being replaced is disposed before the rebuilt one takes its place.
+                if (this._inner != null) { this._inner.Dispose(); }
                 this._inner = value;
                 this.WireUpEvents();
                 // A rebuilt client also gets the process events that this decorator's subscribers

@@ -101,7 +101,7 @@ namespace Relativity.SDK.ProxyDiagnostic.ServiceTests
 				}
 				if (result == null)
 				{
-					result = new TestResult(endpointType, ServiceType.Authentication, false, ServiceOperationFailedEvents, new[] { string.Format("{0} View the ServiceOperationFailedEvents for more information.", ex.Message) });
+					result = new TestResult(endpointType, ServiceType.DataManipulation, false, ServiceOperationFailedEvents, new[] { string.Format("{0} View the ServiceOperationFailedEvents for more information.", ex.Message) });
 				}
 
 			}

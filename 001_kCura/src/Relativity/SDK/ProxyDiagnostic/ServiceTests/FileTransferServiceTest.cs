@@ -89,7 +89,7 @@ namespace Relativity.SDK.ProxyDiagnostic.ServiceTests
 				}
 				if (result == null)
 				{
-					result = new EventArgs.TestResult(endpointType, ServiceType.Authentication, false, ServiceOperationFailedEvents, new[] { string.Format("{0} View the ServiceOperationFailedEvents for more information.", ex.Message) });
+					result = new EventArgs.TestResult(endpointType, ServiceType.FileTransfer, false, ServiceOperationFailedEvents, new[] { string.Format("{0} View the ServiceOperationFailedEvents for more information.", ex.Message) });
 				}
 			}
 			catch (CertificateFindValueInvalidException ex)

@@ -85,7 +85,7 @@ namespace Relativity.SDK.ProxyDiagnostic.ServiceTests
 				// reported with a pointer to the failure events.
 				if (result == null)
 				{
-					result = new TestResult(endpointType, ServiceType.Authentication, false, ServiceOperationFailedEvents, new[] { string.Format("{0} View the ServiceOperationFailedEvents for more information.", ex.Message) });
+					result = new TestResult(endpointType, ServiceType.SetExecutor, false, ServiceOperationFailedEvents, new[] { string.Format("{0} View the ServiceOperationFailedEvents for more information.", ex.Message) });
 				}
 			}
 			catch (CertificateFindValueInvalidException ex)
