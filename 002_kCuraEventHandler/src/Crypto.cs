@@ -17,12 +17,12 @@ namespace kCura.EventHandler
 			SHA1CryptoServiceProvider sha1 = new SHA1CryptoServiceProvider();
 			try {
 				byte[] b = sha1.ComputeHash(stream);
-				// The stream is closed after hashing, whether it succeeds or not; on any failure
-				// the method returns an empty string instead of throwing.
+				// The stream is closed after hashing, whether it succeeds or not; a failure is
+				// thrown on to the caller.
 				return BitConverter.ToString(b).Replace("-", "").ToUpper(CultureInfo.CurrentUICulture);
 			}
 			catch (Exception) {
-				return string.Empty;
+				throw;
 			}
 			finally {
 				stream.Close();
