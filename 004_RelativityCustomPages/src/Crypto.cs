@@ -22,7 +22,7 @@ namespace Relativity.CustomPages
 			}
 			catch (Exception)
 			{
-				return "";
+				throw;
 			}
 			finally
 			{
