@@ -1264,27 +1264,23 @@ namespace kCura.Relativity.Client
 
 		public DownloadResponse Download(FileRequest fileRequest, string outputPath)
 		{
-			FileStream outputStream = null;
 			try
 			{
 				ValidateLoginState(fileRequest);
 
 				// Create truncates an existing file, so no old trailing bytes remain. The stream is
 				// closed on success and on failure.
-				outputStream = File.Open(outputPath, FileMode.Create, FileAccess.Write);
-				KeyValuePair<DownloadResponse, Stream> returnValue = DownloadToStream(fileRequest, outputStream);
-				if (returnValue.Key != null && returnValue.Value != null)
+				using (FileStream outputStream = File.Open(outputPath, FileMode.Create, FileAccess.Write))
 				{
-					outputStream.Close();
-					return returnValue.Key;
+					KeyValuePair<DownloadResponse, Stream> returnValue = DownloadToStream(fileRequest, outputStream);
+					if (returnValue.Key != null && returnValue.Value != null)
+					{
+						return returnValue.Key;
+					}
 				}
 			}
 			catch (Exception ex)
 			{
-				if (outputStream != null)
-				{
-					outputStream.Close();
-				}
 				if (_fileTransferFailureException == ex)
 				{
 					throw _fileTransferFailureException;
