@@ -101,8 +101,6 @@ namespace Relativity.CustomPages
 
 		protected internal DataTable GetUserData(string sessionId, IDBContext masterDBConnection)
 		{
-			DataTable userData = null;
-
 			string query = @"
 				SELECT TOP 1	[U].[ArtifactID],
 											[U].[FirstName],
@@ -123,10 +121,7 @@ namespace Relativity.CustomPages
 				Value = Crypto.GetHashStringFromString(sessionId, System.Text.Encoding.Unicode)
 			};
 
-			userData = masterDBConnection.ExecuteSqlStatementAsDataTable(query, new System.Data.SqlClient.SqlParameter[] { sessionTokenParameter });
-
-
-			return userData;
+			return masterDBConnection.ExecuteSqlStatementAsDataTable(query, new System.Data.SqlClient.SqlParameter[] { sessionTokenParameter });
 		} // end function GetUserData
 
 		protected internal void PopulateSessionData(DataRow userDataRow, System.Web.SessionState.HttpSessionState session)
@@ -159,8 +154,7 @@ namespace Relativity.CustomPages
 
 		protected internal bool IgnoreRequest()
 		{
-			string OverrideAuth = ConfigurationManager.AppSettings["OverrideAuthentication"];
-            return this.CheckForIgnore(OverrideAuth);
+			return this.CheckForIgnore(ConfigurationManager.AppSettings["OverrideAuthentication"]);
 		} // end function IgnoreRequest
 
 		protected internal bool CheckForIgnore(string input)
