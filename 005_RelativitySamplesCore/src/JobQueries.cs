@@ -17,12 +17,10 @@ namespace Relativity.Samples.Core
 		/// <returns>True if there is a record in SamplesApp</returns>
 		public static bool JobExists(IDBContext dbContext, int workspaceArtifactID, int artifactID)
 		{
-			bool exists = false;
 			string query = "SELECT COUNT(*) AS JobCount FROM [SamplesApp] WHERE [WorkspaceArtifactID] = @WorkspaceArtifactID AND [InstanceArtifactID] = @InstanceArtifactID";
 			SqlParameter wParam = new System.Data.SqlClient.SqlParameter("@WorkspaceArtifactID", System.Data.SqlDbType.Int) {Value = workspaceArtifactID};
 			SqlParameter iParam = new System.Data.SqlClient.SqlParameter("@InstanceArtifactID", System.Data.SqlDbType.Int) {Value = artifactID};
-			exists = dbContext.ExecuteSqlStatementAsScalar<int>(query, wParam, iParam) > 0;
-			return exists;
+			return dbContext.ExecuteSqlStatementAsScalar<int>(query, wParam, iParam) > 0;
 		}
 
 		/// <summary>
