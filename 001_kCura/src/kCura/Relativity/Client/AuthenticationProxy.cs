@@ -42,7 +42,7 @@ namespace kCura.Relativity.Client
         /// </summary>
         private const string AUTHENTICATION_WINAUTH_HTTP = "http_WinAuth_IAuthentication";
         private const string AUTHENTICATION_HTTPS_FORMS = "https_Forms_IAuthentication";
-        private const string AUTHENTICAITON_WINAUTH_HTTPS = "https_WinAuth_IAuthentication";
+        private const string AUTHENTICATION_WINAUTH_HTTPS = "https_WinAuth_IAuthentication";
         private const string AUTHENTICATION_NETNAMEDPIPE_FORMS = "netNamedPipe_Forms_IAuthentication";
         private const string AUTHENTICATION_NETNAMEDPIPE_WINAUTH = "netNamedPipe_WinAuth_IAuthentication";
         private const string AUTHENTICATION_NETTCP_HTTP_FORMS = "netTCP_Forms_IAuthentication";
@@ -94,7 +94,7 @@ namespace kCura.Relativity.Client
 
         protected internal override string T_WINAUTH_HTTPS
         {
-            get { return AUTHENTICAITON_WINAUTH_HTTPS; }
+            get { return AUTHENTICATION_WINAUTH_HTTPS; }
         }
 
         /// <summary>
