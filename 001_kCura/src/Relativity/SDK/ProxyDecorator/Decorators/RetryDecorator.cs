@@ -534,11 +534,11 @@ namespace Relativity.SDK.ProxyDecorator.Decorators
             // FaultException derives from CommunicationException, but it carries an error sent
             // back by the service. It means the request arrived, so it is left out and not
             // retried.
-            var isFaultException = ex is CommunicationException && !(ex is FaultException);
+            var isNonFaultCommunicationException = ex is CommunicationException && !(ex is FaultException);
 
             // ChannelTerminatedException is a CommunicationException too. TimeoutException is not,
             // so it needs its own test.
-            return ex is ChannelTerminatedException || isFaultException || ex is TimeoutException;
+            return ex is ChannelTerminatedException || isNonFaultCommunicationException || ex is TimeoutException;
         }
 
         /// <summary>
