@@ -478,7 +478,7 @@ namespace kCura.Relativity.Client
 			// The opening parenthesis is closed at the return below, on a new line only when
 			// fields were listed.
 			var val = string.Format("Artifact( Name=\"{0}\", ArtifactID={1}, ParentArtifactID={2}, ArtifactTypeID={3}, ArtifactTypeName=\"{4}\", WorkspaceID={5} ", Name, ArtifactID, ParentArtifactID, ArtifactTypeID, ArtifactTypeName, WorkspaceID);
-			foreach (Field field in Fields.Cast<Field>())
+			foreach (Field field in Fields)
 			{
 				// Argument {1} is passed but not used by the format. When a name is blank, the
 				// field's ArtifactID is shown in its place, right-aligned to width 38.

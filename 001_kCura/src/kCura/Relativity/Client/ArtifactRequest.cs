@@ -391,7 +391,7 @@ namespace kCura.Relativity.Client
 		{
 			// ArtifactGuid and ArtifactTypeGuid are not included in the output.
 			var val = string.Format("ArtifactRequest( ArtifactID={0}, ParentArtifactID={1}, ArtifactTypeID={2}, ArtifactTypeName=\"{3}\"", ArtifactID, ParentArtifactID, ArtifactTypeID, ArtifactTypeName);
-			foreach (Field field in Fields.Cast<Field>())
+			foreach (Field field in Fields)
 			{
 				val += string.Format("\r\n{0,38} = {2}", string.IsNullOrWhiteSpace(field.Name) ? field.ArtifactID.ToString() : field.Name, field.ArtifactID, field);
 			}
