@@ -229,8 +229,8 @@ namespace Relativity.SDK.ProxyDiagnostic
 
                 // These three service tests run even if an earlier one fails, so every failure
                 // gets reported. returnValue is true only if all of them succeed.
-                TestResult executeSetExecutorServiceTestResults = ExecuteDataManipulationServiceTest(waitForEventsToBeProcessedBeforeContinuing, serviceTestInput, endpointType);
-                returnValue &= executeSetExecutorServiceTestResults.Success;
+                TestResult executeDataManipulationServiceTestResults = ExecuteDataManipulationServiceTest(waitForEventsToBeProcessedBeforeContinuing, serviceTestInput, endpointType);
+                returnValue &= executeDataManipulationServiceTestResults.Success;
 
                 TestResult executeFileTransferServiceTestResults = ExecuteFileTransferServiceTest(waitForEventsToBeProcessedBeforeContinuing, serviceTestInput, endpointType);
                 returnValue &= executeFileTransferServiceTestResults.Success;

@@ -47,12 +47,12 @@ namespace Relativity.SDK.ProxyDiagnostic.ConfigurationErrors
 		/// </summary>
 		public virtual string AttemptMatch(string inputErrorMessage)
 		{
-			Match errorRegExStats = _errorRegEx.Match(inputErrorMessage);
+			Match errorRegExMatch = _errorRegEx.Match(inputErrorMessage);
 			_formatterObjects = null;
 
-			if (errorRegExStats.Success)
+			if (errorRegExMatch.Success)
 			{
-				GroupCollection groupCollection = errorRegExStats.Groups;
+				GroupCollection groupCollection = errorRegExMatch.Groups;
 				int numGroups = groupCollection.Count;
 
 				// Group 0 is the whole match, so only groups 1..n are passed to the formatter as

@@ -57,13 +57,13 @@ namespace Relativity.SDK.ProxyDiagnostic.ServiceTests
 			{
 				// Looks for the entry whose key matches the tested endpoint type; break leaves
 				// only the inner loop, so a match in a later group replaces an earlier one.
-				foreach (var v in ex.EndpointTypeExceptions)
+				foreach (var endpointTypeExceptionPair in ex.EndpointTypeExceptions)
 				{
-					foreach (var uri in v.Value)
+					foreach (var endpointException in endpointTypeExceptionPair.Value)
 					{
-						if (uri.Key == endpointType)
+						if (endpointException.Key == endpointType)
 						{
-							result = new TestResult(endpointType, ServiceType.Authentication, ServiceOperationFailedEvents, uri.Value);
+							result = new TestResult(endpointType, ServiceType.Authentication, ServiceOperationFailedEvents, endpointException.Value);
 							break;
 						}
 					}

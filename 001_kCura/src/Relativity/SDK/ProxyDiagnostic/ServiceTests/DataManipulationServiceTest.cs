@@ -86,15 +86,15 @@ namespace Relativity.SDK.ProxyDiagnostic.ServiceTests
 			}
 			catch (EndpointTypeCollectionInvalidException ex)
 			{
-				foreach (var v in ex.EndpointTypeExceptions)
+				foreach (var endpointTypeExceptionPair in ex.EndpointTypeExceptions)
 				{
-					foreach (var uri in v.Value)
+					foreach (var endpointException in endpointTypeExceptionPair.Value)
 					{
 						// The break stops only the inner scan; later groups are still searched, so
 						// the last matching entry decides the result.
-						if (uri.Key == endpointType)
+						if (endpointException.Key == endpointType)
 						{
-							result = new TestResult(endpointType, ServiceType.DataManipulation, ServiceOperationFailedEvents, uri.Value);
+							result = new TestResult(endpointType, ServiceType.DataManipulation, ServiceOperationFailedEvents, endpointException.Value);
 							break;
 						}
 					}

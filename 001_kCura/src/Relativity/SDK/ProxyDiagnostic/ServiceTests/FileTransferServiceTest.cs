@@ -76,13 +76,13 @@ namespace Relativity.SDK.ProxyDiagnostic.ServiceTests
 			}
 			catch (EndpointTypeCollectionInvalidException ex)
 			{
-				foreach (var v in ex.EndpointTypeExceptions)
+				foreach (var endpointTypeExceptionPair in ex.EndpointTypeExceptions)
 				{
-					foreach (var uri in v.Value)
+					foreach (var endpointException in endpointTypeExceptionPair.Value)
 					{
-						if (uri.Key == endpointType)
+						if (endpointException.Key == endpointType)
 						{
-							result = new EventArgs.TestResult(endpointType, ServiceType.FileTransfer, ServiceOperationFailedEvents, uri.Value);
+							result = new EventArgs.TestResult(endpointType, ServiceType.FileTransfer, ServiceOperationFailedEvents, endpointException.Value);
 							break;
 						}
 					}

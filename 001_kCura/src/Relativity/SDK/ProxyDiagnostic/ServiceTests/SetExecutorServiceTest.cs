@@ -68,15 +68,15 @@ namespace Relativity.SDK.ProxyDiagnostic.ServiceTests
 			}
 			catch (EndpointTypeCollectionInvalidException ex)
 			{
-				foreach (var v in ex.EndpointTypeExceptions)
+				foreach (var endpointTypeExceptionPair in ex.EndpointTypeExceptions)
 				{
-					foreach (var uri in v.Value)
+					foreach (var endpointException in endpointTypeExceptionPair.Value)
 					{
 						// Scans every group for the tested endpoint type; break exits only the
 						// inner loop, so a match in a later group overwrites an earlier one.
-						if (uri.Key == endpointType)
+						if (endpointException.Key == endpointType)
 						{
-							result = new TestResult(endpointType, ServiceType.SetExecutor, ServiceOperationFailedEvents, uri.Value);
+							result = new TestResult(endpointType, ServiceType.SetExecutor, ServiceOperationFailedEvents, endpointException.Value);
 							break;
 						}
 					}
