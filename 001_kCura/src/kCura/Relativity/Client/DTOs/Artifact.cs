@@ -139,10 +139,10 @@ namespace kCura.Relativity.Client.DTOs
 			if (fields == null)
 				return null;
 
-			int tupleCount = fields.Count;
+			int fieldCount = fields.Count;
 			FieldValue identifierCategoryFieldWithNoNameConfirmed = null;
 			FieldValue relativityTextIdentifierFieldWithNoCategoryConfirmed = null;
-			for (int i = 0; i < tupleCount; i++)
+			for (int i = 0; i < fieldCount; i++)
 			{
 				// Indexes the Fields property, not the parameter; the two are the same list at
 				// every call shown.
