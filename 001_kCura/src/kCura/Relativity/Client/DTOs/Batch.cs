@@ -49,7 +49,7 @@ namespace kCura.Relativity.Client.DTOs
 			{
 				// All getters throw FieldNotFoundException when the field was not loaded, unlike
 				// the cached Choice properties.
-				return (string)this["Name"].ValueAsFixedLengthText;
+				return this["Name"].ValueAsFixedLengthText;
 			}
 			set
 			{
@@ -104,7 +104,7 @@ namespace kCura.Relativity.Client.DTOs
 			get
 			{
 				// Read through the single-choice accessor, so the stored value must be a choice.
-				return (Choice)this["Batch Status"].ValueAsSingleChoice;
+				return this["Batch Status"].ValueAsSingleChoice;
 			}
 			set
 			{
@@ -123,7 +123,7 @@ namespace kCura.Relativity.Client.DTOs
 			{
 				// Null means the field is present but holds no value; an absent field throws
 				// instead.
-				return (int?)this["Reviewed"].ValueAsWholeNumber;
+				return this["Reviewed"].ValueAsWholeNumber;
 			}
 			set
 			{
@@ -140,7 +140,7 @@ namespace kCura.Relativity.Client.DTOs
 		{
 			get
 			{
-				return (int?)this["Batch Size"].ValueAsWholeNumber;
+				return this["Batch Size"].ValueAsWholeNumber;
 			}
 			set
 			{
@@ -157,7 +157,7 @@ namespace kCura.Relativity.Client.DTOs
 		{
 			get
 			{
-				return (string)this["Batch Unit"].ValueAsFixedLengthText;
+				return this["Batch Unit"].ValueAsFixedLengthText;
 			}
 			set
 			{
@@ -174,7 +174,7 @@ namespace kCura.Relativity.Client.DTOs
 		{
 			get
 			{
-				return (int?)this["Batch Number"].ValueAsWholeNumber;
+				return this["Batch Number"].ValueAsWholeNumber;
 			}
 			set
 			{

@@ -50,7 +50,7 @@ namespace kCura.Relativity.Client.DTOs
 			{
 				// Every getter here throws FieldNotFoundException when the field was not read in,
 				// so request the fields you will use.
-				return (string)this["Name"].ValueAsFixedLengthText;
+				return this["Name"].ValueAsFixedLengthText;
 			}
 			set
 			{
@@ -67,7 +67,7 @@ namespace kCura.Relativity.Client.DTOs
 		{
 			get
 			{
-				return (int?)this["Maximum Batch Size"].ValueAsWholeNumber;
+				return this["Maximum Batch Size"].ValueAsWholeNumber;
 			}
 			set
 			{
@@ -86,7 +86,7 @@ namespace kCura.Relativity.Client.DTOs
 		{
 			get
 			{
-				return (string)this["Batch Prefix"].ValueAsLongText;
+				return this["Batch Prefix"].ValueAsLongText;
 			}
 			set
 			{
@@ -104,7 +104,7 @@ namespace kCura.Relativity.Client.DTOs
 			get
 			{
 				// Null means the field is present but unset; it does not mean false.
-				return (bool?)this["Auto Batch"].ValueAsYesNo;
+				return this["Auto Batch"].ValueAsYesNo;
 			}
 			set
 			{
@@ -121,7 +121,7 @@ namespace kCura.Relativity.Client.DTOs
 		{
 			get
 			{
-				return (bool?)this["Pre-convert Documents"].ValueAsYesNo;
+				return this["Pre-convert Documents"].ValueAsYesNo;
 			}
 			set
 			{
@@ -138,7 +138,7 @@ namespace kCura.Relativity.Client.DTOs
 		{
 			get
 			{
-				return (int?)this["Minimum Batch Size"].ValueAsWholeNumber;
+				return this["Minimum Batch Size"].ValueAsWholeNumber;
 			}
 			set
 			{
@@ -157,7 +157,7 @@ namespace kCura.Relativity.Client.DTOs
 			{
 				// The field name includes the unit and no space, and names match exactly, so it
 				// must be written exactly as shown.
-				return (int?)this["Auto Create Rate(minutes)"].ValueAsWholeNumber;
+				return this["Auto Create Rate(minutes)"].ValueAsWholeNumber;
 			}
 			set
 			{
@@ -176,7 +176,7 @@ namespace kCura.Relativity.Client.DTOs
 			{
 				// Null is returned for a present field with no value, such as a set that has never
 				// run.
-				return (DateTime?)this["Last Successful Run"].ValueAsDate;
+				return this["Last Successful Run"].ValueAsDate;
 			}
 			set
 			{
@@ -193,7 +193,7 @@ namespace kCura.Relativity.Client.DTOs
 		{
 			get
 			{
-				return (string)this["Last Error Reported"].ValueAsLongText;
+				return this["Last Error Reported"].ValueAsLongText;
 			}
 			set
 			{
@@ -210,7 +210,7 @@ namespace kCura.Relativity.Client.DTOs
 		{
 			get
 			{
-				return (int?)this["Documents to be Batched"].ValueAsWholeNumber;
+				return this["Documents to be Batched"].ValueAsWholeNumber;
 			}
 			set
 			{
@@ -228,7 +228,7 @@ namespace kCura.Relativity.Client.DTOs
 			get
 			{
 				// Holds the status as a plain number, not as a choice.
-				return (int?)this["Status"].ValueAsWholeNumber;
+				return this["Status"].ValueAsWholeNumber;
 			}
 			set
 			{

@@ -210,9 +210,9 @@ namespace kCura.Relativity.Client.DTOs
 				{
 					try
 					{
-						// Cast from the general multiple-object value; a stored value of another
+						// GetValueAsMultipleObject casts the stored value; a stored value of another
 						// list type throws InvalidCastException.
-						_relativityApplications = (FieldValueList<RelativityApplication>)this["Relativity Applications"].GetValueAsMultipleObject<RelativityApplication>();
+						_relativityApplications = this["Relativity Applications"].GetValueAsMultipleObject<RelativityApplication>();
 					}
 					catch (FieldNotFoundException)
 					{
