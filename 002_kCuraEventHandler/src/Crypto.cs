@@ -32,8 +32,8 @@ namespace kCura.EventHandler
 		public static string GetHashStringFromString(string inputString, Encoding encoder)
 		{
 			SHA1CryptoServiceProvider sha1 = new SHA1CryptoServiceProvider();
-			byte[] hashBytes = encoder.GetBytes(inputString);
-			return BitConverter.ToString(sha1.ComputeHash(hashBytes)).Replace("-", "").ToUpper(CultureInfo.CurrentUICulture);
+			byte[] inputBytes = encoder.GetBytes(inputString);
+			return BitConverter.ToString(sha1.ComputeHash(inputBytes)).Replace("-", "").ToUpper(CultureInfo.CurrentUICulture);
 		}
 	}
 }

@@ -276,12 +276,12 @@ namespace kCura.EventHandler
                 this.SetCommandTimeout(command, timeoutValue);
                 this.SetParameters(command, parameters);
                 SqlDataAdapter adapter = new SqlDataAdapter(command);
-                DataSet dt = new DataSet();
+                DataSet dataSet = new DataSet();
                 // Fill finds the connection already open and leaves it open, and the finally block
                 // closes it when no transaction is active; each result set becomes one table of
                 // the DataSet.
-                adapter.Fill(dt);
-                return dt;
+                adapter.Fill(dataSet);
+                return dataSet;
             }
             catch (Exception ex) {
                 throw new Exception("SQL Statement Failed:" + Environment.NewLine + sqlStatement, ex);

@@ -6,6 +6,6 @@ namespace kCura.EventHandler
 		System.Version VersionInstalling { get; }
 		bool Dirty { get; set; }
 		int ApplicationArtifactId { get; set; }
-		void SetInstallProperties(string currentVersion, string versionInstalling, bool dirty, int applcaitonArtifactId);
+		void SetInstallProperties(string currentVersion, string versionInstalling, bool dirty, int applicationArtifactId);
 	}
 }

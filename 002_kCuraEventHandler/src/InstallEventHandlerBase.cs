@@ -60,7 +60,7 @@ namespace kCura.EventHandler
 
 		#region Internal Methods
 
-		public void SetInstallProperties(string currentVersion, string versionInstalling, bool dirty, int applcaitonArtifactId)
+		public void SetInstallProperties(string currentVersion, string versionInstalling, bool dirty, int applicationArtifactId)
 		{
 			if (currentVersion != null) {
 				_currentVersion = new System.Version(currentVersion);
@@ -69,7 +69,7 @@ namespace kCura.EventHandler
 			}
 			_versionInstalling = new System.Version(versionInstalling);
 			_dirty = dirty;
-			_applicationArtifactID = applcaitonArtifactId;
+			_applicationArtifactID = applicationArtifactId;
 		}
 
 		#endregion
