@@ -21,8 +21,7 @@ namespace kCura.EventHandler
 					}
 				} catch (System.Exception ex) {
 					ProjectData.SetProjectError(ex);
-					System.Exception ex2 = ex;
-					throw ex2;
+					throw ex;
 				}
 				return _isNull;
 			}
@@ -39,8 +38,7 @@ namespace kCura.EventHandler
 				}
 			} catch (System.Exception ex) {
 				ProjectData.SetProjectError(ex);
-				System.Exception ex2 = ex;
-				throw ex2;
+				throw ex;
 			}
 		}
 		private object _value;
