@@ -34,7 +34,7 @@ namespace kCura.Relativity.Client
 				throw new InvalidOperationException("The Event Handler ActiveArtifact cannot change it's Worksapce, ArtifactID, or Artifact Type.");
 
 			//Edit name
-			var nameField = eventHandler.ActiveArtifact.Fields.Cast<kCura.EventHandler.Field>().FirstOrDefault(f => f.FieldCategoryID == 2 /* 2 represents Name*/);
+			var nameField = eventHandler.ActiveArtifact.Fields.Cast<kCura.EventHandler.Field>().FirstOrDefault(f => f.FieldCategoryID == (int)FieldCategory.Identifier);
 			if (nameField != null)
 				nameField.Value.Value = rsapiArtifact.Name;
 
