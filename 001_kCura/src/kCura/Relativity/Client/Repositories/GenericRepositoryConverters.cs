@@ -138,7 +138,7 @@ namespace kCura.Relativity.Client.Repositories
 				#endregion
 
 				// Note: 10/7/2013 - Convert FieldValueList<Artifact> or Types that Inherit from Artifact to int array for API Usage
-				else if (IsInstanceOfGenericType(typeof(FieldValueList<>), fieldValue) != null)
+				else if (FindGenericTypeArguments(typeof(FieldValueList<>), fieldValue) != null)
 				{
 					fieldValue = ((IList)fieldValue).Cast<DTOs.Artifact>().Select(a => a.ArtifactID).ToList();
 				}
@@ -205,7 +205,7 @@ namespace kCura.Relativity.Client.Repositories
 				
 				if (value != null)
 				{
-					Type[] listType = IsInstanceOfGenericType(typeof(List<>), value);
+					Type[] listType = FindGenericTypeArguments(typeof(List<>), value);
 					bool isListOfInt = (listType != null && listType.Length == 1 && listType[0] == typeof(int));
 					bool isListOfChoice = (listType != null && listType.Length == 1 && listType[0] == typeof(Choice));
 					bool isListOfObject = (listType != null && listType.Length == 1 && listType[0] == typeof(object));
@@ -452,7 +452,7 @@ namespace kCura.Relativity.Client.Repositories
 		/// Returns the generic arguments of the first type in the instance's base chain built from
 		/// genericType, or null if none is found or the instance is null.
 		/// </summary>
-		private static Type[] IsInstanceOfGenericType(Type genericType, object instance)
+		private static Type[] FindGenericTypeArguments(Type genericType, object instance)
 		{
 			if (instance == null)
 				return null;
@@ -625,7 +625,7 @@ namespace kCura.Relativity.Client.Repositories
 				return _fieldMetadataCache;
 			}
 
-			var metaDataN = new Dictionary<string, FieldAttribute>();
+			var metaData = new Dictionary<string, FieldAttribute>();
 			// Only the first FieldAttribute per property counts. Two properties with the same
 			// FieldName make Add throw.
 			foreach (var prop in typeof(T).GetProperties())
@@ -634,11 +634,11 @@ namespace kCura.Relativity.Client.Repositories
 				if (atts.Count() > 0)
 				{
 					var fieldMetaData = (FieldAttribute)atts.First();
-					metaDataN.Add(fieldMetaData.FieldName, fieldMetaData);
+					metaData.Add(fieldMetaData.FieldName, fieldMetaData);
 				}
 
 			}
-			_fieldMetadataCache = metaDataN;
+			_fieldMetadataCache = metaData;
 
 			return _fieldMetadataCache;
 		}
