@@ -13,9 +13,9 @@ namespace kCura.Relativity.Client
 	{
 		private const string ServicesAPIPath = @"/Relativity.Services/";
 
-		internal ServiceInformation(ServiceType proxyName, Uri endpointUri, EndpointType endpointType)
+		internal ServiceInformation(ServiceType serviceType, Uri endpointUri, EndpointType endpointType)
 		{
-			ServiceType = proxyName;
+			ServiceType = serviceType;
 			MetadataEndpoint = endpointUri;
 			ActiveEndpointType = endpointType;
 		}

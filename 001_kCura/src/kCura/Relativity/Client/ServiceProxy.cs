@@ -729,8 +729,8 @@ namespace kCura.Relativity.Client
 		{
 			foreach (System.ServiceModel.Description.OperationDescription operation in _channel.Endpoint.Contract.Operations)
 			{
-				System.ServiceModel.Description.DataContractSerializerOperationBehavior serviceModel = operation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
-				serviceModel.MaxItemsInObjectGraph = System.Int32.MaxValue;
+				System.ServiceModel.Description.DataContractSerializerOperationBehavior behavior = operation.Behaviors.Find<System.ServiceModel.Description.DataContractSerializerOperationBehavior>();
+				behavior.MaxItemsInObjectGraph = System.Int32.MaxValue;
 			}
 		}
 
