@@ -32,7 +32,7 @@ namespace kCura.Relativity.Client
 
 		#endregion "Fields"
 
-		#region "Contructors"
+		#region "Constructors"
 
 		// Internal so that only types within this assembly can derive from this class.
 		internal ProxySettings()
@@ -74,7 +74,7 @@ namespace kCura.Relativity.Client
 			CertificateValidation = newCertValidation;
 		}
 
-		#endregion "Contructors"
+		#endregion "Constructors"
 
 		#region "Properties"
 
@@ -306,12 +306,12 @@ namespace kCura.Relativity.Client
 	[Obsolete("This class is deprecated.  Refer to the documentation for the RSAPIClient.", false)]
 	public sealed class ArtifactManagerSettings : ProxySettings
 	{
-		#region "Contructors"
+		#region "Constructors"
 
 		public ArtifactManagerSettings()
 		{
 		}
 
-		#endregion "Contructors"
+		#endregion "Constructors"
 	}
 }

@@ -106,7 +106,7 @@ namespace kCura.Relativity.Client
 
 		internal const string DEFAULT_EMPTY_USER = "user";
 		internal const string INVALID_METADATA_ENDPOINT_SCHEME = "Invalid scheme specified for the Endpoint. Must be either http, https, net.pipe, or net.tcp.";
-		private const string ENDPOINT_TYPE_INVALID_FORMATER = "The endpoint of type {0} cannot be used to create a client.";
+		private const string ENDPOINT_TYPE_INVALID_FORMATTER = "The endpoint of type {0} cannot be used to create a client.";
 		private const string ENDPOINT_TYPE_COLLECTION_INVALID = "The desired Scheme '{0}', and Authentication Type '{1}' was not useable.";
 
 		private const string NO_CERTIFICATE_FIND_VALUE_SUPPLIED_FOR_SINGLE_MESSAGE_ON_CLIENT =
@@ -496,7 +496,7 @@ namespace kCura.Relativity.Client
 				}
 				return new Uri(endpoint + _typeToSVCMapping[endpointType]);
 			}
-			throw new InvalidOperationException(string.Format(ENDPOINT_TYPE_INVALID_FORMATER, endpoint));
+			throw new InvalidOperationException(string.Format(ENDPOINT_TYPE_INVALID_FORMATTER, endpoint));
 		}
 
 		#region Wcf Binding Code
