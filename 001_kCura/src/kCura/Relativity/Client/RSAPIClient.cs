@@ -189,8 +189,7 @@ namespace kCura.Relativity.Client
 
 		public OperationResult ValidateEndpoint()
 		{
-			OperationResult retVal = ((AuthenticationProxy)this[SvcType.Authentication]).ValidateEndpoint(EndpointUri, _schemeAndAuthType);
-			return retVal;
+			return ((AuthenticationProxy)this[SvcType.Authentication]).ValidateEndpoint(EndpointUri, _schemeAndAuthType);
 		}
 
 		public void Dispose()
@@ -1837,12 +1836,12 @@ namespace kCura.Relativity.Client
 			}
 		}
 
-		private ResultSet MergeResultListWithResultSetAndUpdateSuccess(ResultSet nonDocumentCreateResults, IEnumerable<Result> docToResultMapping)
+		private ResultSet MergeResultListWithResultSetAndUpdateSuccess(ResultSet nonDocumentCreateResults, IEnumerable<Result> documentCreateResults)
 		{
 			ResultSet resultSet = nonDocumentCreateResults;
 
 			// merge the document results into the nondocuments to produce a result set
-			resultSet.Results.AddRange(docToResultMapping);
+			resultSet.Results.AddRange(documentCreateResults);
 
 			// Success is recomputed after the merge so a failed document result makes the whole
 			// set fail.

@@ -21,13 +21,13 @@ namespace kCura.Relativity.Client
 		/// </summary>
 		/// <param name="endpointUri">The endpoint URI of RSAPI.</param>
 		/// <param name="rsapiClientSettings">The RSAPI client settings.</param>
-		/// <param name="shcemeAndAuthentications">The scheme and authentication list.</param>
+		/// <param name="schemeAndAuthentications">The scheme and authentication list.</param>
 		/// <param name="retryLimit">The retry limit.</param>
 		/// <returns>Decorated RSAPI client instance.</returns>
 		internal IRSAPIClient GetDecoratedRSAPIClient(
             Uri endpointUri,
             RSAPIClientSettings rsapiClientSettings,
-            List<KeyValuePair<Scheme,AuthenticationType>> shcemeAndAuthentications, 
+            List<KeyValuePair<Scheme,AuthenticationType>> schemeAndAuthentications, 
             int retryLimit = 1)
         {
             if (endpointUri == null)
@@ -48,13 +48,11 @@ namespace kCura.Relativity.Client
                 (uri, authType, settings) => new RSAPIClient(uri, authType, settings);
 
             // Create a client that re-attempts an RSAPI primitive action given an increasingly stricter authentication.
-            var autodetectRSAPiClient = new AutodetectDecorator(
+            return new AutodetectDecorator(
                 (uri, type, settings) => new RetryDecorator(rsapiClientDelegate, uri, type, settings, retryLimit),
                 endpointUri,
-                shcemeAndAuthentications,
+                schemeAndAuthentications,
                 rsapiClientSettings);
-
-            return autodetectRSAPiClient;
         }
 
         /// <summary>
@@ -63,8 +61,7 @@ namespace kCura.Relativity.Client
         /// </summary>
         public IRSAPIClient GetRSAPIClient(Uri endpointUri, AuthenticationType authenticationType, RSAPIClientSettings rsapiClientSettings = null)
         {
-            var rsapiClient = new RSAPIClient(endpointUri, authenticationType, rsapiClientSettings);
-            return rsapiClient;
+            return new RSAPIClient(endpointUri, authenticationType, rsapiClientSettings);
         } 
     }
 }
