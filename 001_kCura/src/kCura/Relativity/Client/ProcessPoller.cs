@@ -62,11 +62,11 @@ namespace kCura.Relativity.Client
 
 			this._totalOperations = processInformation.TotalOperations > 0 ? processInformation.TotalOperations : 1;
 			if (processInformation.Success && this._totalOperations > 0)
-				this._percentChangeTrigger = Math.Max(1, MinPollingInterval / this._totalOperations);
+				this._percentChangeTrigger = Math.Max(1, 100 / this._totalOperations);
 
 			while (processInformation.Success && !this.StopPolling && (processInformation.State == ProcessStateValue.Running || processInformation.State == ProcessStateValue.RunningWarning || processInformation.State == ProcessStateValue.Cancelling))
 			{
-				this._percentageComplete = (Int32)((decimal)processInformation.OperationsCompleted / this._totalOperations * MinPollingInterval);
+				this._percentageComplete = (Int32)((decimal)processInformation.OperationsCompleted / this._totalOperations * 100);
 				Int32 compareDifference = this._percentageComplete - this._lastPercentageTriggerAt;
 
 				if (compareDifference >= this._percentChangeTrigger)

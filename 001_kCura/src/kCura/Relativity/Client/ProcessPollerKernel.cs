@@ -89,7 +89,7 @@ namespace kCura.Relativity.Client
 			{
 				// Integer division. With 25 operations each one is 4%, so progress is reported
 				// once per operation. Any count of 100 or more gives 1.
-				this._percentChangeTrigger = Math.Max(1, ProcessPollerKernel.MinPollingInterval / _totalOperations);
+				this._percentChangeTrigger = Math.Max(1, 100 / _totalOperations);
 			}
 
 			// Loop until the process has finished processing or failed
