@@ -42,7 +42,7 @@ namespace kCura.Relativity.Client
 		internal static readonly string DEFAULT_EMPTY_PASS = "pass";
 		internal static readonly string DEFAULT_EMPTY_USER = "user";
 		internal static readonly string ENDPOINT_TYPE_COLLECTION_INVALID = "The desired endpoint type collection contained no useable endpoint types.";
-		internal static readonly string ENDPOINT_TYPE_INVALID_FORMATER = "The endpoint of type {0} cannot be used to create a client.";
+		internal static readonly string ENDPOINT_TYPE_INVALID_FORMATTER = "The endpoint of type {0} cannot be used to create a client.";
 		internal static readonly string INVALID_METADATA_ENDPOINT_SCHEME = "Invalid scheme specified for the metadataEndpoint. Must be either http, https, net.pipe, or net.tcp.";
 		internal static readonly string NO_CERTIFICATE_FIND_VALUE_SUPPLIED_FOR_SINGLE_MESSAGE = "The desired EndpointType '{0}' requires a CertificateFindValue, but none was supplied.";
 		internal static readonly string SERVICES_API_PATH = "/Relativity.Services/";
@@ -327,7 +327,7 @@ namespace kCura.Relativity.Client
 
 			if (System.Linq.Enumerable.Contains(desiredEndpoints, EndpointType.Invalid))
 			{
-				throw new InvalidOperationException(String.Format(ENDPOINT_TYPE_INVALID_FORMATER, EndpointType.Invalid));
+				throw new InvalidOperationException(String.Format(ENDPOINT_TYPE_INVALID_FORMATTER, EndpointType.Invalid));
 			}
 
 			foreach (EndpointType desiredEndpoint in desiredEndpoints)
@@ -382,7 +382,7 @@ namespace kCura.Relativity.Client
 				return new Uri(CreateStringForMetadataEndpoint() + _typeToSVCMapping[endpoint]);
 			}
 
-			throw new InvalidOperationException(String.Format(ENDPOINT_TYPE_INVALID_FORMATER, endpoint));
+			throw new InvalidOperationException(String.Format(ENDPOINT_TYPE_INVALID_FORMATTER, endpoint));
 		}
 
 		internal static IEnumerable<EndpointType> CertificateFindValueEndpointTypes
@@ -664,7 +664,7 @@ namespace kCura.Relativity.Client
 		{
 			if (desiredEndpoint == EndpointType.Invalid)
 			{
-				throw new InvalidOperationException(String.Format(ENDPOINT_TYPE_INVALID_FORMATER, EndpointType.Invalid));
+				throw new InvalidOperationException(String.Format(ENDPOINT_TYPE_INVALID_FORMATTER, EndpointType.Invalid));
 			}
 
 			System.ServiceModel.Description.ServiceEndpoint[] serviceEndpoints = MetadataClientHelper.GetEndpoints(metadataEndpoint.ToString(), typeof(T));
