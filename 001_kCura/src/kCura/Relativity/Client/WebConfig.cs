@@ -57,15 +57,15 @@ namespace kCura.Relativity.Client
 			{
 				// A section that isn't declared in the configuration file comes back as null
 				// rather than throwing.
-				IDictionary IDictApplicationSettings = (IDictionary)System.Configuration.ConfigurationManager.GetSection(sectionName);
+				IDictionary applicationSettings = (IDictionary)System.Configuration.ConfigurationManager.GetSection(sectionName);
 
-				if (IDictApplicationSettings == null)
+				if (applicationSettings == null)
 				{
 					// Replace with a non-null empty dictionary if null (i.e. not defined)
-					IDictApplicationSettings = new Dictionary<string, object>();
+					applicationSettings = new Dictionary<string, object>();
 				}
 
-				IEnumerable<string> names = IDictApplicationSettings.Keys.Cast<string>();
+				IEnumerable<string> names = applicationSettings.Keys.Cast<string>();
 
 				// Keys are matched to public property names exactly and case-sensitively, so
 				// renaming a settings property silently stops that key from being read.
@@ -79,7 +79,7 @@ namespace kCura.Relativity.Client
 
 							// Any unparsable boolean becomes false rather than keeping the
 							// default, unlike the numeric and time branches.
-							if (bool.TryParse(IDictApplicationSettings[pi.Name].ToString(), out result))
+							if (bool.TryParse(applicationSettings[pi.Name].ToString(), out result))
 							{
 								pi.SetValue(this._settings, result, null);
 							}
@@ -95,7 +95,7 @@ namespace kCura.Relativity.Client
 
 							// An unparsable number is ignored, leaving the default in place, for
 							// example "10MB" for a size.
-							if (int.TryParse(IDictApplicationSettings[pi.Name].ToString(), out result))
+							if (int.TryParse(applicationSettings[pi.Name].ToString(), out result))
 							{
 								pi.SetValue(this._settings, result, null);
 							}
@@ -104,7 +104,7 @@ namespace kCura.Relativity.Client
 						{
 							long result = 0;
 
-							if (long.TryParse(IDictApplicationSettings[pi.Name].ToString(), out result))
+							if (long.TryParse(applicationSettings[pi.Name].ToString(), out result))
 							{
 								pi.SetValue(this._settings, result, null);
 							}
@@ -115,7 +115,7 @@ namespace kCura.Relativity.Client
 
 							// Standard TimeSpan text such as "00:05:00" gives five minutes; a bare
 							// "5" parses as five days.
-							if (TimeSpan.TryParse(IDictApplicationSettings[pi.Name].ToString(), out result))
+							if (TimeSpan.TryParse(applicationSettings[pi.Name].ToString(), out result))
 							{
 								pi.SetValue(this._settings, result, null);
 							}
@@ -124,7 +124,7 @@ namespace kCura.Relativity.Client
 						{
 							// Any other property type receives the raw section value, which must
 							// already be the property's exact type or SetValue throws.
-							pi.SetValue(this._settings, IDictApplicationSettings[pi.Name], null);
+							pi.SetValue(this._settings, applicationSettings[pi.Name], null);
 						}
 					}
 				}
@@ -229,15 +229,15 @@ namespace kCura.Relativity.Client
 			/// </summary>
 			private void PopulateSettingsFromAppConfig(string sectionName)
 			{
-				IDictionary IDictApplicationSettings = (IDictionary)System.Configuration.ConfigurationManager.GetSection(sectionName);
+				IDictionary applicationSettings = (IDictionary)System.Configuration.ConfigurationManager.GetSection(sectionName);
 
-				if (IDictApplicationSettings == null)
+				if (applicationSettings == null)
 				{
 					// Replace with a non-null empty dictionary if null (i.e. not defined)
-					IDictApplicationSettings = new Dictionary<string, object>();
+					applicationSettings = new Dictionary<string, object>();
 				}
 
-				IEnumerable<string> names = IDictApplicationSettings.Keys.Cast<string>();
+				IEnumerable<string> names = applicationSettings.Keys.Cast<string>();
 
 				foreach (PropertyInfo pi in typeof(FileTransferSettings).GetProperties())
 				{
@@ -249,7 +249,7 @@ namespace kCura.Relativity.Client
 
 							// As in the ArtifactManager reader, a bad boolean forces false instead
 							// of keeping the default.
-							if (bool.TryParse(IDictApplicationSettings[pi.Name].ToString(), out result))
+							if (bool.TryParse(applicationSettings[pi.Name].ToString(), out result))
 							{
 								pi.SetValue(this._settings, result, null);
 							}
@@ -263,7 +263,7 @@ namespace kCura.Relativity.Client
 						{
 							int result = 0;
 
-							if (int.TryParse(IDictApplicationSettings[pi.Name].ToString(), out result))
+							if (int.TryParse(applicationSettings[pi.Name].ToString(), out result))
 							{
 								pi.SetValue(this._settings, result, null);
 							}
@@ -272,7 +272,7 @@ namespace kCura.Relativity.Client
 						{
 							long result = 0;
 
-							if (long.TryParse(IDictApplicationSettings[pi.Name].ToString(), out result))
+							if (long.TryParse(applicationSettings[pi.Name].ToString(), out result))
 							{
 								pi.SetValue(this._settings, result, null);
 							}
@@ -281,14 +281,14 @@ namespace kCura.Relativity.Client
 						{
 							TimeSpan result = new TimeSpan();
 
-							if (TimeSpan.TryParse(IDictApplicationSettings[pi.Name].ToString(), out result))
+							if (TimeSpan.TryParse(applicationSettings[pi.Name].ToString(), out result))
 							{
 								pi.SetValue(this._settings, result, null);
 							}
 						}
 						else
 						{
-							pi.SetValue(this._settings, IDictApplicationSettings[pi.Name], null);
+							pi.SetValue(this._settings, applicationSettings[pi.Name], null);
 						}
 					}
 				}

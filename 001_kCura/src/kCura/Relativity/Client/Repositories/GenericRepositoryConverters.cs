@@ -291,20 +291,20 @@ namespace kCura.Relativity.Client.Repositories
 									else if (obj.GetType() == typeof(User) && objectType == typeof(DTOs.User))
 									{
 										User artifactDTO = (User)obj;
-										DTOs.User newp = new DTOs.User { ArtifactID = artifactDTO.ArtifactID };
+										DTOs.User user = new DTOs.User { ArtifactID = artifactDTO.ArtifactID };
 										if (artifactDTO.Name != null)
 										{
-											newp.Fields.Add(new DTOs.FieldValue("Full Name", artifactDTO.Name));
+											user.Fields.Add(new DTOs.FieldValue("Full Name", artifactDTO.Name));
 										}
-										fieldList.Add(newp);
+										fieldList.Add(user);
 									}
 									else if (obj.GetType() == typeof(Choice) && objectType == typeof(DTOs.Choice))
 									{
 										Choice artifactDTO = (Choice)obj;
-										DTOs.Choice newp = new DTOs.Choice(artifactDTO.ArtifactID);
-										newp.Guids.AddRange(artifactDTO.ArtifactGuids);
-										newp.Name = artifactDTO.Name;
-										fieldList.Add(newp);
+										DTOs.Choice choice = new DTOs.Choice(artifactDTO.ArtifactID);
+										choice.Guids.AddRange(artifactDTO.ArtifactGuids);
+										choice.Name = artifactDTO.Name;
+										fieldList.Add(choice);
 									}
 								}
 
