@@ -21,9 +21,6 @@ namespace kCura.EventHandler
 				// thrown on to the caller.
 				return BitConverter.ToString(b).Replace("-", "").ToUpper(CultureInfo.CurrentUICulture);
 			}
-			catch (Exception) {
-				throw;
-			}
 			finally {
 				stream.Close();
 			}

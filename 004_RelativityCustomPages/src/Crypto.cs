@@ -20,10 +20,6 @@ namespace Relativity.CustomPages
 
 				return BitConverter.ToString(sha1Hash).Replace("-", "").ToUpper(CultureInfo.CurrentUICulture);
 			}
-			catch (Exception)
-			{
-				throw;
-			}
 			finally
 			{
 				// Clean up
